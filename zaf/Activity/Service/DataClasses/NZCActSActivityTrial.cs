@@ -1,0 +1,11 @@
+using Melbelor.ZAF.Base.Service.DataClasses_1;
+
+namespace Melbelor.ZAF.Activity.Service.DataClasses
+{
+    /// <summary>
+    /// A video trial whose subjects have activity measurements.
+    /// </summary>
+    public class NZCActSActivityTrial : NZCBaseSVideoTrialBase1
+    {
+    }
+}

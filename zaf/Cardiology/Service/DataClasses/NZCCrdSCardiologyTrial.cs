@@ -1,0 +1,11 @@
+using Melbelor.ZAF.Base.Service.DataClasses_1;
+
+namespace Melbelor.ZAF.Cardiology.Service.DataClasses
+{
+    /// <summary>
+    /// A video trial whose subjects have cardiology measurements (heart regions).
+    /// </summary>
+    public class NZCCrdSCardiologyTrial : NZCBaseSVideoTrialBase1
+    {
+    }
+}
