@@ -160,7 +160,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
       switch (shapeType)
       {
-        case ShapeType.SQUARE:
+        case ShapeType.Rectangle:
           // Both corners go through TranslatePoint, and the size is taken from the translated
           // corners, so the outline follows the zoom in both position and size.
           Point upperLeft = videoControl.TranslatePoint(new Point(m_measurement.ShapeBounds.Left, m_measurement.ShapeBounds.Top));
@@ -168,15 +168,15 @@ namespace Melbelor.ZAF.Analysis.UI
           e.Graphics.DrawRectangle(Pens.Yellow, upperLeft.X, upperLeft.Y, (lowerRight.X - upperLeft.X), (lowerRight.Y - upperLeft.Y));
           break;
         // Circles and ellipses are both drawn inscribed in the stored bounds.
-        case ShapeType.CIRCLE:
-        case ShapeType.ELLIPSE:
+        case ShapeType.Circle:
+        case ShapeType.Ellipse:
           upperLeft = videoControl.TranslatePoint(new Point(m_measurement.ShapeBounds.Left, m_measurement.ShapeBounds.Top));
           lowerRight = videoControl.TranslatePoint(new Point(m_measurement.ShapeBounds.Right, m_measurement.ShapeBounds.Bottom));
           e.Graphics.DrawEllipse(Pens.Yellow, upperLeft.X, upperLeft.Y, (lowerRight.X - upperLeft.X), (lowerRight.Y - upperLeft.Y));
           break;
         // Each vertex is translated separately, and AddPolygon closes the outline back to the
         // first point.
-        case ShapeType.POLYGON:
+        case ShapeType.Polygon:
           GraphicsPath path = new GraphicsPath();
           List<Point> points = new List<Point>();
           foreach(Point p in m_measurement.ShapePoints)

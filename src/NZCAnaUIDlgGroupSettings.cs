@@ -24,7 +24,7 @@ namespace Melbelor.ZAF.Analysis.UI {
             m_lstAllIndependentVariables.AddRange(rocIndependentVariables);
             // Add none option.
             m_lstAllIndependentVariables.Add(new NZCVlstSVariable1(NZCVlstSVariable1.IDNone,
-                NZCTxtStrings.ValueNone, VariableList.Service.VariableType.DefinedVariable, VariableList.Service.VariableValueType.Number,
+                NZCTxtStrings.ValueNone, VariableList.Service.VariableType.Independent, VariableList.Service.VariableValueType.Value,
                 VariableList.Service.VariableScope.TrackVariable));
             m_lGroupIndependentVariableID1 = lID1;
             m_lGroupIndependentVariableID2 = lID2;

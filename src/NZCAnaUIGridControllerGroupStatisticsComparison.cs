@@ -302,7 +302,7 @@ namespace Melbelor.ZAF.Analysis.UI
         protected override void HandleApplicationEvent(Base.Service.ApplicationEvent e, Base.Service.NZCBaseSEventHintBase hint)
         {
             base.HandleApplicationEvent(e, hint);
-            if (e == Base.Service.ApplicationEvent.EventGroupStatisticsChanged)
+            if (e == Base.Service.ApplicationEvent.GroupStatisticsValueChanged)
             {
                 this.CreateColumns();
                 this.FillGrid();

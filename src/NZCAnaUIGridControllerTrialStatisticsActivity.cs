@@ -62,7 +62,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
         #region Constructors
         public NZCAnaUIGridControllerTrialStatisticsActivity(DataGridView dataGridView, NZIBaseUIMainInterface mainInterface) :
-          base(dataGridView, mainInterface, Color.White, null)
+          base(dataGridView, mainInterface, Color.White)
         {
             // Clearing the selection on every change keeps cells from ever showing as selected.
             Grid.SelectionChanged += Grid_SelectionChanged;
@@ -99,7 +99,7 @@ namespace Melbelor.ZAF.Analysis.UI
             base.AddTextBoxColumn(string.Empty, m_strSubjectColumnName, true, true);
             m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, string>(0, lnCurrentColumn++, 2, 1, NZCTxtStrings.Subject));
 
-            foreach(NZCVlstSVariable1 lcurVariable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.kIVIdentifyingTrials, MeasurementType.kActivity))
+            foreach(NZCVlstSVariable1 lcurVariable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.Independent, MeasurementType.Activity))
             {
                 // Two variables with the same name would produce the same column name, so lookups
                 // by that name would reach only one of them.
@@ -191,7 +191,7 @@ namespace Melbelor.ZAF.Analysis.UI
             // The trial count is not used here. The cast assumes that every subject returned for
             // the activity measurement is an activity subject; any other type throws while the
             // loop enumerates.
-            IEnumerable<NZCActSActivitySubject1> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.kActivity, out lnNumberOfTrials).Cast<NZCActSActivitySubject1>();
+            IEnumerable<NZCActSActivitySubject1> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Activity, out lnNumberOfTrials).Cast<NZCActSActivitySubject1>();
             foreach (NZCActSActivitySubject1 lcurSubject in lenmrSubjects)
             {
                 AddSubjectToGrid(lcurSubject);

@@ -37,7 +37,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
       #region Constructors
       public NZCAnaUIGridControllerTrialStatisticsCardiology(DataGridView dataGridView, NZIBaseUIMainInterface mainInterface) :
-       base(dataGridView, mainInterface, Color.White, null)
+       base(dataGridView, mainInterface, Color.White)
       {
          // Clearing the selection on every change keeps cells from ever showing as selected.
          Grid.SelectionChanged += Grid_SelectionChanged;
@@ -69,7 +69,7 @@ namespace Melbelor.ZAF.Analysis.UI
 			base.AddTextBoxColumn(string.Empty, m_strSubjectColumnName, true, true);
 			m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, string>(0, lnCurrentColumn++, 2, 1, NZCTxtStrings.Subject));
 
-			foreach (NZCVlstSVariable1 lcurVariable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.kIVIdentifyingTrials, MeasurementType.kCardiology))
+			foreach (NZCVlstSVariable1 lcurVariable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.Independent, MeasurementType.Cardiology))
 			{
 				// Two variables with the same name would collide on this column name.
 				string lstrVariableColumnName = lcurVariable.Name + "Column";
@@ -112,7 +112,7 @@ namespace Melbelor.ZAF.Analysis.UI
          int lnNumberOfTrials;
          // Every subject returned for the cardiology measurement must be a cardiology subject, or
          // the cast throws while the loop enumerates.
-         IEnumerable<NZCCrdSCardiologySubject1> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.kCardiology, out lnNumberOfTrials).Cast<NZCCrdSCardiologySubject1>();
+         IEnumerable<NZCCrdSCardiologySubject1> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Cardiology, out lnNumberOfTrials).Cast<NZCCrdSCardiologySubject1>();
          foreach (NZCCrdSCardiologySubject1 lcurSubject in lenmrSubjects)
          {
             AddSubjectToGrid(lcurSubject);

@@ -34,7 +34,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
       #region Constructors
       public NZCAnaUIGridControllerTrialStatisticsFlow(DataGridView dataGridView, NZIBaseUIMainInterface mainInterface) :
-       base(dataGridView, mainInterface, Color.White, null)
+       base(dataGridView, mainInterface, Color.White)
       {
          Grid.SelectionChanged += Grid_SelectionChanged;
 
@@ -67,7 +67,7 @@ namespace Melbelor.ZAF.Analysis.UI
 			base.AddTextBoxColumn(NZCTxtStrings.Subject, m_strSubjectColumnName, true, true);
 			m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, string>(0, lnCurrentColumn++, 2, 1, NZCTxtStrings.Subject));
 
-			foreach (NZCVlstSVariable1 lcurVariable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.kIVIdentifyingTrials, MeasurementType.kFlow))
+			foreach (NZCVlstSVariable1 lcurVariable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.Independent, MeasurementType.Flow))
 			{
 				string lstrVariableColumnName = lcurVariable.Name + "Column";
 				m_lstIVColumnNames.Add(lstrVariableColumnName);
@@ -98,7 +98,7 @@ namespace Melbelor.ZAF.Analysis.UI
          int lnNumberOfTrials;
          // Every subject returned for the flow measurement must be a flow subject, or the cast
          // throws while the loop enumerates.
-         IEnumerable<NZCFlwSFlowSubject1> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.kFlow, out lnNumberOfTrials).Cast<NZCFlwSFlowSubject1>();
+         IEnumerable<NZCFlwSFlowSubject1> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Flow, out lnNumberOfTrials).Cast<NZCFlwSFlowSubject1>();
          foreach (NZCFlwSFlowSubject1 lcurSubject in lenmrSubjects)
          {
             AddSubjectToGrid(lcurSubject);

@@ -113,9 +113,9 @@ namespace Melbelor.ZAF.Analysis.UI
             this.AddSpannedHeaderRows(1, m_lstSpannedHeaders);
 
             Int32 iSubjectIndex = 0;
-            // iSubjectIndex is passed by ref, so the call may change it; its value is not used
+            // iSubjectIndex is an out argument that receives the subject count; its value is not used
             // afterwards here.
-            List<NZCMrphSMorphologySubject1> listMorphologySubjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Morphology, ref iSubjectIndex).Cast<NZCMrphSMorphologySubject1>().ToList();
+            List<NZCMrphSMorphologySubject1> listMorphologySubjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Morphology, out iSubjectIndex).Cast<NZCMrphSMorphologySubject1>().ToList();
             foreach (NZCMrphSMorphologySubject1 morphologySubject in listMorphologySubjects)
             {
                 this.AddSubjectToGrid(morphologySubject);
@@ -151,7 +151,7 @@ namespace Melbelor.ZAF.Analysis.UI
                 {
                     strVariableName = strVariableName + " (" + Text.NZCTxtStrings.MicrometerSquareAbbreviation + ")";
                 }
-                else if ((MorphologyVariableType)variable.Tag == MorphologyVariableType.Distance)
+                else if ((MorphologyVariableType)variable.Tag == MorphologyVariableType.Length)
                 {
                     strVariableName = strVariableName + " (" + Text.NZCTxtStrings.MicrometerAbbreviation + ")";
                 }
@@ -185,7 +185,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
                 // The undefined text is passed through as is, since parsing it as a number would
                 // fail.
-                if (variable.ValueType == VariableValueType.Double &&
+                if (variable.ValueType == VariableValueType.Value &&
                     !String.Equals(strVariableValue, Text.NZCTxtStrings.ValueUndefined))
                 {
                     // This casts variable.Tag with no null check, so a Double variable needs a
@@ -198,7 +198,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
                         this.SetCellDoubleValue(this.Grid.Rows[iRowIndex].Cells[strVariableColumnName], dVariableValue);
                     }
-                    else if ((MorphologyVariableType)variable.Tag == MorphologyVariableType.Area || (MorphologyVariableType)variable.Tag == MorphologyVariableType.Distance)
+                    else if ((MorphologyVariableType)variable.Tag == MorphologyVariableType.Area || (MorphologyVariableType)variable.Tag == MorphologyVariableType.Length)
                     {
                         if (isCalibrationProfileValid == true)
                         {

@@ -53,7 +53,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
 		#region Construction and destruction
         public NZCAnaUIGridControllerVisualizationsActivity(DataGridView dataGridView, NZIBaseUIMainInterface mainInterface)
-			: base(dataGridView, mainInterface, Color.White, null)
+			: base(dataGridView, mainInterface, Color.White)
 		{
             CreateChartControl();
 			GenerateContextMenu();
@@ -299,9 +299,9 @@ namespace Melbelor.ZAF.Analysis.UI
             }
 
             NZCBaseUIPlotUtils.SetActivityPlotThresholdValue
-                (m_chartControl, ThresholdLineType.OnsetThresholdLine, MainInterface.Experiment.ActivitySettings.ActivityOnsetThreshold);
+                (m_chartControl, ThresholdLineType.OnsetThreshold, MainInterface.Experiment.ActivitySettings.ActivityOnsetThreshold);
             NZCBaseUIPlotUtils.SetActivityPlotThresholdValue
-                (m_chartControl, ThresholdLineType.OffsetThresholdLine, MainInterface.Experiment.ActivitySettings.ActivityOffsetThreshold);
+                (m_chartControl, ThresholdLineType.OffsetThreshold, MainInterface.Experiment.ActivitySettings.ActivityOffsetThreshold);
 
             // The burst overlay is drawn from the panel's after-paint callback, so the flag and
             // measurement must be set before the chart is rendered to the bitmap and the flag

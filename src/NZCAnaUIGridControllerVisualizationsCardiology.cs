@@ -179,7 +179,7 @@ namespace Melbelor.ZAF.Analysis.UI
             this.Grid.Rows.Clear();
 
             Int32 iSubjectIndex = 0;
-            List<NZCCrdSCardiologySubject1> listCardiologySubjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Cardiology, ref iSubjectIndex).Cast<NZCCrdSCardiologySubject1>().ToList();
+            List<NZCCrdSCardiologySubject1> listCardiologySubjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Cardiology, out iSubjectIndex).Cast<NZCCrdSCardiologySubject1>().ToList();
             foreach (NZCCrdSCardiologySubject1 cardiologySubject in listCardiologySubjects)
             {
                 // Make sure that the trial's measurement data is loaded

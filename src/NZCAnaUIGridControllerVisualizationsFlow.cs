@@ -1,11 +1,14 @@
 using System.Drawing;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using Melbelor.ZAF.Analysis.Service;
 using Melbelor.ZAF.Base.Service;
 using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.Flow.Service.DataClasses;
+using Melbelor.ZAF.Flow.Service.DataClasses_1;
 using Melbelor.ZAF.Text;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
@@ -144,11 +147,11 @@ namespace Melbelor.ZAF.Analysis.UI
 			this.Grid.Rows.Clear();
 
 			int iDummy = 0;
-			// The out value is not used. The subjects must come back as NZCFlwSFlowSubject[], or
-			// the 'as' cast yields null and the loop throws.
-			NZCFlwSFlowSubject[] subjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.FlowShape, out iDummy)
-				as NZCFlwSFlowSubject[];
-			foreach (NZCFlwSFlowSubject subject in subjects)
+			// The out value is not used. Every subject returned for the flow measurement must be
+			// a flow subject, or the cast throws while the loop enumerates.
+			IEnumerable<NZCFlwSFlowSubject1> subjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Flow, out iDummy)
+				.Cast<NZCFlwSFlowSubject1>();
+			foreach (NZCFlwSFlowSubject1 subject in subjects)
 			{
 				// Make sure to load the measurement data for the trial
 				if (subject.Trial.IsMeasurementDataLoaded == false)
@@ -156,7 +159,7 @@ namespace Melbelor.ZAF.Analysis.UI
 					// Loaded only when not yet loaded, so filling the grid again does not reload a
 					// trial.
 					subject.Trial.LoadMeasurementData(
-						Experiment.GetTrialMeasurementDataFolder(MeasurementType.FlowShape));
+						Experiment.GetTrialMeasurementDataFolder(MeasurementType.Flow));
 				}
 
 				// Add the subject to the grid
@@ -172,7 +175,7 @@ namespace Melbelor.ZAF.Analysis.UI
 		/// Add the given subject to the grid
 		/// </summary>
 		/// <param name="subject">The subject to add</param>
-		private void AddSubjectToGrid(NZCFlwSFlowSubject subject)
+		private void AddSubjectToGrid(NZCFlwSFlowSubject1 subject)
 		{
 			// Add a grid row for this subject
 			int iRow = this.Grid.Rows.Add();
@@ -195,7 +198,7 @@ namespace Melbelor.ZAF.Analysis.UI
 			foreach (NZCFlwSFlowMeasurement measurement in subject.Measurements)
 			{
 				// Only include valid measurements
-				if( measurement.AcquisitionStatus == MeasurementAcquisitionStatus.Valid)
+				if( measurement.AcquisitionStatus == MeasurementAcquisitionStatus.Acquired)
 				{
 					// The first valid measurement reuses the row made for the subject, and each
 					// further one adds a row and widens the span. Three valid measurements give

@@ -14,6 +14,7 @@ using Melbelor.ZAF.Export.UI;
 using Melbelor.ZAF.Text;
 using Melbelor.ZAF.VariableList.Service;
 using Melbelor.ZAF.VariableList.Service.DataClasses;
+using Melbelor.ZAF.VariableList.Service.DataClasses_1;
 
 namespace Melbelor.ZAF.Analysis.UI
 {
@@ -99,7 +100,7 @@ namespace Melbelor.ZAF.Analysis.UI
             // Make sure the group statistics are dirty
             Experiment.SetGroupStatisticsDirty();
             // Access group statistics object so it gets initialized
-            NZCAnaSGroupStatistics groupStatistics = Experiment.GroupStatistics;
+            Dictionary<Tuple<string, string>, NZCAnaSGroupStatistics> groupStatistics = Experiment.GroupStatistics;
 
             //Use our own render, so the theming has not influence on the look of the toolstrip
             groupStatisticsToolStrip.Renderer = new NZCBaseUIToolStripRenderer();
@@ -219,24 +220,24 @@ namespace Melbelor.ZAF.Analysis.UI
                 morphologyTableLayoutPanel.GrowStyle = TableLayoutPanelGrowStyle.AddColumns;
 
                 //create morphology chart controls
-                NZCVlstClVariableList variableList = Experiment.GetVariablesSelectedForMeasurementType( VariableType.Measured, MeasurementType.Morphology );
-                foreach( NZCVlstSVariable variable in variableList )
+                NZCVlstClVariableList variableList = Experiment.GetVariablesSelectedForMeasurementType( VariableType.DepVariable, MeasurementType.Morphology );
+                foreach( NZCVlstSVariable1 variable in variableList )
                 {
                     // Only integer-valued variables get a chart; variables of other value types
                     // still show in the grid but have no chart.
-                    if( variable.ValueType == VariableValueType.Integer )
+                    if( variable.ValueType == VariableValueType.Value )
                     {
                         string yAxisUnit = variable.Name;
                         // The Tag is cast to MorphologyVariableType, so every variable in this
                         // list must carry that enum as its Tag or the unboxing cast throws.
-                        if( (MorphologyVariableType)variable.Tag == MorphologyVariableType.AreaContinuum )
+                        if( (MorphologyVariableType)variable.Tag == MorphologyVariableType.Area )
                         {
                             // For an area variable named "Area" the axis title becomes "Area (" +
                             // the square micrometre abbreviation + ")"; other tags keep the bare
                             // name.
                             yAxisUnit += " (" + NZCTxtStrings.MicrometerSquareAbbreviation + ")";
                         }
-                        else if( (MorphologyVariableType)variable.Tag == MorphologyVariableType.LineLengthContinuum )
+                        else if( (MorphologyVariableType)variable.Tag == MorphologyVariableType.Length )
                         {
                             yAxisUnit += " (" + NZCTxtStrings.MicrometerAbbreviation + ")";
                         }
@@ -482,20 +483,20 @@ namespace Melbelor.ZAF.Analysis.UI
             if( Experiment.IsMeasurementTypeSelected( MeasurementType.Morphology ) )
             {
                 //create morphology chart controls
-                NZCVlstClVariableList variableList = Experiment.GetVariablesSelectedForMeasurementType( VariableType.Measured, MeasurementType.Morphology );
-                foreach( NZCVlstSVariable variable in variableList )
+                NZCVlstClVariableList variableList = Experiment.GetVariablesSelectedForMeasurementType( VariableType.DepVariable, MeasurementType.Morphology );
+                foreach( NZCVlstSVariable1 variable in variableList )
                 {
                     // The comparison flag is checked before the value type, and only integer
                     // variables qualify, as in the morphology tab.
                     if( Experiment.GetShowParameterInComparison( variable.ID ) &&
-                        variable.ValueType == VariableValueType.Integer )
+                        variable.ValueType == VariableValueType.Value )
                     {
                         string yAxisUnit = variable.Name;
-                        if( (MorphologyVariableType)variable.Tag == MorphologyVariableType.AreaContinuum )
+                        if( (MorphologyVariableType)variable.Tag == MorphologyVariableType.Area )
                         {
                             yAxisUnit += " (" + NZCTxtStrings.MicrometerSquareAbbreviation + ")";
                         }
-                        else if( (MorphologyVariableType)variable.Tag == MorphologyVariableType.LineLengthContinuum )
+                        else if( (MorphologyVariableType)variable.Tag == MorphologyVariableType.Length )
                         {
                             yAxisUnit += " (" + NZCTxtStrings.MicrometerAbbreviation + ")";
                         }
@@ -528,7 +529,7 @@ namespace Melbelor.ZAF.Analysis.UI
             // Show the file dialog
             NZCEpoUIDlgExportSettings exportSettings = new NZCEpoUIDlgExportSettings( fileTitleBuilder.ToString(),
                                                                     fileNameBuilder.ToString(),
-                                                                    ExportFormat.Tab,
+                                                                    ExportFormat.TXT,
                                                                     MainInterface.ExportFolder );
 
             // Nothing is written when the dialog is cancelled; a failed export shows an error box
@@ -538,7 +539,7 @@ namespace Melbelor.ZAF.Analysis.UI
                 // The field delimiter comes from the application-wide text export setting, not
                 // from the dialog.
                 NZCEpoSDataGridViewExporter export = new NZCEpoSDataGridViewExporter( exportSettings.ExportFormat, MainInterface.TextExportFieldDelimiter );
-                if( export.Export( dgv, exportSettings.FilePath ) != NZResult.Success )
+                if( export.Export( dgv, exportSettings.FilePath ) != NZResult.True )
                 {
                     MessageBox.Show( NZCTxtMessages.ErrorExportingStatistics, NZCTxtStrings.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error );
                 }

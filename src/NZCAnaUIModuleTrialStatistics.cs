@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using Melbelor.ZAF.Activity.Service.DataClasses;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses;
+using Melbelor.ZAF.Base.Service.DataClasses_1;
 using Melbelor.ZAF.Cardiology.Service.DataClasses;
 using Melbelor.ZAF.Export.Service;
 using Melbelor.ZAF.Export.UI;
@@ -161,10 +161,10 @@ namespace Melbelor.ZAF.Analysis.UI
                 ExportFormat.TXT, this.MainInterface.ExportFolder);
             if (settings.ShowDialog() == DialogResult.OK)
             {
-                // GetDataSelectedSubjects reports the subject count through this ref argument, and
+                // GetDataSelectedSubjects reports the subject count through this out argument, and
                 // that count, not the list, decides whether anything is exported.
                 int iSubjectCount = 0;
-                List<NZCBaseSSubjectBase> lstSubjects = this.Experiment.GetDataSelectedSubjects(eMeasurementType, ref iSubjectCount);
+                List<NZCBaseSSubjectBase1> lstSubjects = this.Experiment.GetDataSelectedSubjects(eMeasurementType, out iSubjectCount);
                 // With no data-selected subjects, nothing is written and no message is shown, even
                 // though the user confirmed the settings dialog.
                 if (iSubjectCount>0 )
@@ -175,19 +175,19 @@ namespace Melbelor.ZAF.Analysis.UI
                         new Tuple<string, bool>(NZCTxtMessages.ExportingRawData, false)));
 
                     //Read measurement data.
-                    Dictionary<NZCBaseSVideoTrialBase, List<NZCBaseSSubjectBase>> dicTrials =
-                        new Dictionary<NZCBaseSVideoTrialBase, List<NZCBaseSSubjectBase>>();
-                    foreach (NZCBaseSSubjectBase objSubject in lstSubjects)
+                    Dictionary<NZCBaseSVideoTrialBase1, List<NZCBaseSSubjectBase1>> dicTrials =
+                        new Dictionary<NZCBaseSVideoTrialBase1, List<NZCBaseSSubjectBase1>>();
+                    foreach (NZCBaseSSubjectBase1 objSubject in lstSubjects)
                     {
                         // This is a direct cast, so every selected subject's Trial must derive
-                        // from NZCBaseSVideoTrialBase or an InvalidCastException ends the export.
-                        NZCBaseSVideoTrialBase trial = (NZCBaseSVideoTrialBase) objSubject.Trial;
+                        // from NZCBaseSVideoTrialBase1 or an InvalidCastException ends the export.
+                        NZCBaseSVideoTrialBase1 trial = (NZCBaseSVideoTrialBase1) objSubject.Trial;
                         // Subjects are grouped per trial, with the trial object as the dictionary
                         // key. Subjects that share a trial end up in one list, in the order they
                         // were returned.
                         if (!dicTrials.ContainsKey(trial))
                         {
-                            dicTrials[trial] = new List<NZCBaseSSubjectBase>();
+                            dicTrials[trial] = new List<NZCBaseSSubjectBase1>();
                         }
                         dicTrials[trial].Add(objSubject);
 

@@ -96,7 +96,8 @@ namespace Melbelor.ZAF.Experiment.Service
         public NZCExpSDataSelectionProfile ActiveDataSelectionProfile { get; private set; }
 
         /// <summary>
-        /// The trial whose video is shown, or null.
+        /// The trial whose video is shown: the first video trial when the experiment is opened,
+        /// or null when it has none.
         /// </summary>
         public NZCBaseSVideoTrialBase1 ActiveTrial { get; private set; }
 
@@ -437,6 +438,7 @@ namespace Melbelor.ZAF.Experiment.Service
             {
                 m_lstTrials.Add(ReadTrial(element));
             }
+            ActiveTrial = m_lstTrials.OfType<NZCBaseSVideoTrialBase1>().FirstOrDefault();
         }
 
         private static long GetOptionalVariableID(XElement element, string strName)
