@@ -26,7 +26,6 @@ namespace Melbelor.ZAF.Text
         public const string Comparison = "Comparison";
         public const string Export = "Export";
         public const string FilterPNGImageFiles = "PNG image files (*.png)|*.png";
-        public const string FilterTextFiles = "Text files (*.txt)|*.txt";
         public const string GroupStatistics = "Group Statistics";
         public const string TrialStatistics = "Trial Statistics";
         public const string RawData = "Raw Data";

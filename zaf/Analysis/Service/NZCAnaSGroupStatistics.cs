@@ -18,11 +18,6 @@ namespace Melbelor.ZAF.Analysis.Service
     /// </summary>
     public class NZCAnaSGroupStatistics
     {
-        /// <summary>
-        /// The highest parameter ID; IDs above it are morphology variable IDs.
-        /// </summary>
-        public const long LastParameterID = 9;
-
         private readonly Dictionary<long, NZCBaseSSimpleStatistics> m_dicStatistics = new Dictionary<long, NZCBaseSSimpleStatistics>();
         private readonly Dictionary<long, NZCBaseSFrequencyStatistics> m_dicFrequencyStatistics = new Dictionary<long, NZCBaseSFrequencyStatistics>();
 

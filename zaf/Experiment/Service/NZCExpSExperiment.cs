@@ -101,11 +101,6 @@ namespace Melbelor.ZAF.Experiment.Service
         /// </summary>
         public NZCBaseSVideoTrialBase1 ActiveTrial { get; private set; }
 
-        public ReadOnlyCollection<NZCBaseSTrialBase1> Trials
-        {
-            get { return m_lstTrials.AsReadOnly(); }
-        }
-
         public long GroupIndependentVariableID1 { get; private set; }
 
         public long GroupIndependentVariableID2 { get; private set; }
