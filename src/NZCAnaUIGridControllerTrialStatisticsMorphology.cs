@@ -143,7 +143,7 @@ namespace Melbelor.ZAF.Analysis.UI
             variableColumn.Tag = variable;
 
             String strVariableName = variable.Name;
-            // Only variables whose Tag is Area or Distance get a unit suffix; a null Tag leaves
+            // Only variables whose Tag is Area or Length get a unit suffix; a null Tag leaves
             // the plain name.
             if (variable.Tag != null)
             {
@@ -188,7 +188,7 @@ namespace Melbelor.ZAF.Analysis.UI
                 if (variable.ValueType == VariableValueType.Value &&
                     !String.Equals(strVariableValue, Text.NZCTxtStrings.ValueUndefined))
                 {
-                    // This casts variable.Tag with no null check, so a Double variable needs a
+                    // This casts variable.Tag with no null check, so a Value variable needs a
                     // morphology type in its Tag.
                     if ((MorphologyVariableType)variable.Tag == MorphologyVariableType.Frequency)
                     {
@@ -214,7 +214,7 @@ namespace Melbelor.ZAF.Analysis.UI
                 }
                 else
                 {
-                    // Non-Double values, and Double values that are already undefined, are shown
+                    // Predefined values, and numeric values that are already undefined, are shown
                     // as the raw string.
                     this.Grid.Rows[iRowIndex].Cells[strVariableColumnName].Value = strVariableValue;
                 }

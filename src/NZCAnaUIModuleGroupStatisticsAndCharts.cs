@@ -223,7 +223,7 @@ namespace Melbelor.ZAF.Analysis.UI
                 NZCVlstClVariableList variableList = Experiment.GetVariablesSelectedForMeasurementType( VariableType.DepVariable, MeasurementType.Morphology );
                 foreach( NZCVlstSVariable1 variable in variableList )
                 {
-                    // Only integer-valued variables get a chart; variables of other value types
+                    // Only variables with numeric values get a chart; variables of other value types
                     // still show in the grid but have no chart.
                     if( variable.ValueType == VariableValueType.Value )
                     {
@@ -486,7 +486,7 @@ namespace Melbelor.ZAF.Analysis.UI
                 NZCVlstClVariableList variableList = Experiment.GetVariablesSelectedForMeasurementType( VariableType.DepVariable, MeasurementType.Morphology );
                 foreach( NZCVlstSVariable1 variable in variableList )
                 {
-                    // The comparison flag is checked before the value type, and only integer
+                    // The comparison flag is checked before the value type, and only numeric
                     // variables qualify, as in the morphology tab.
                     if( Experiment.GetShowParameterInComparison( variable.ID ) &&
                         variable.ValueType == VariableValueType.Value )
