@@ -387,18 +387,7 @@ namespace Melbelor.ZAF.Experiment.Service
                 trial.LoadMeasurementData(GetTrialMeasurementDataFolder(GetMeasurementType(trial)));
                 foreach (NZCBaseSSubjectBase1 subject in trial.Subjects)
                 {
-                    if (subject is NZCActSActivitySubject1)
-                    {
-                        ((NZCActSActivitySubject1)subject).ComputeStatistics();
-                    }
-                    else if (subject is NZCCrdSCardiologySubject1)
-                    {
-                        ((NZCCrdSCardiologySubject1)subject).ComputeStatistics();
-                    }
-                    else
-                    {
-                        ((NZCFlwSFlowSubject1)subject).ComputeStatistics();
-                    }
+                    subject.ComputeStatistics();
                 }
                 trial.CloseMeasurementData();
             }

@@ -84,7 +84,7 @@ namespace Melbelor.ZAF.Activity.Service.DataClasses_1
         /// Computes the statistics from the parameters of the acquired measurements; the
         /// measurement data must have been loaded once.
         /// </summary>
-        public void ComputeStatistics()
+        public override void ComputeStatistics()
         {
             List<NZCActSActivityMeasurement1> lstAcquired = Measurements.Cast<NZCActSActivityMeasurement1>()
                 .Where(m => m.AcquisitionStatus == MeasurementAcquisitionStatus.Acquired).ToList();

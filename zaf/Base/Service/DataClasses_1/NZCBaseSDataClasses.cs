@@ -112,6 +112,14 @@ namespace Melbelor.ZAF.Base.Service.DataClasses_1
         {
             m_dicVariableValues[lVariableID] = strValue;
         }
+
+        /// <summary>
+        /// Computes the subject's statistics from its measurements, whose data must have been
+        /// loaded once; a subject without measurement statistics has nothing to compute.
+        /// </summary>
+        public virtual void ComputeStatistics()
+        {
+        }
     }
 
     /// <summary>

@@ -106,7 +106,7 @@ namespace Melbelor.ZAF.Cardiology.Service.DataClasses_1
         /// <summary>
         /// Computes the statistics; the measurement data must have been loaded once.
         /// </summary>
-        public void ComputeStatistics()
+        public override void ComputeStatistics()
         {
             List<NZCCrdSCardiologyMeasurement1> lstAcquired = Measurements.Cast<NZCCrdSCardiologyMeasurement1>()
                 .Where(m => m.AcquisitionStatus == MeasurementAcquisitionStatus.Acquired).ToList();

@@ -21,7 +21,7 @@ namespace Melbelor.ZAF.Flow.Service.DataClasses_1
         /// <summary>
         /// Computes the statistics; the measurement data must have been loaded once.
         /// </summary>
-        public void ComputeStatistics()
+        public override void ComputeStatistics()
         {
             FlowActivityPercentage = new NZCBaseSSimpleStatistics(Measurements.Cast<NZCFlwSFlowMeasurement>()
                 .Where(m => m.AcquisitionStatus == MeasurementAcquisitionStatus.Acquired)
