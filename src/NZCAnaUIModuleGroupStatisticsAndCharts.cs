@@ -1051,11 +1051,6 @@ namespace Melbelor.ZAF.Analysis.UI
             // 
             this.cardiologyTableLayoutPanel.ColumnCount = 1;
             this.cardiologyTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
-            this.cardiologyTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 20F));
-            this.cardiologyTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 20F));
-            this.cardiologyTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 20F));
-            this.cardiologyTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 20F));
-            this.cardiologyTableLayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 20F));
             this.cardiologyTableLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.cardiologyTableLayoutPanel.Location = new System.Drawing.Point(3, 3);
             this.cardiologyTableLayoutPanel.Name = "cardiologyTableLayoutPanel";

@@ -170,6 +170,7 @@ namespace Melbelor.ZAF.Tests
                 NChart chart = ((NChartControl)charts[0]).Charts[0];
                 Assert.Equal(new[] { "Low", "High" }, chart.Series.Select(s => s.Name));
                 Assert.Equal(new object[] { 65.0, 0.0 }, chart.Series[0].Values);
+                Assert.All(NZCTestUI.Find<TableLayoutPanel>(window, "cardiologyTableLayoutPanel").Controls.Cast<Control>(), c => Assert.Equal(charts[0].Width, c.Width));
                 Assert.Equal(2, NZCTestUI.Find<TableLayoutPanel>(window, "comparisonTableLayoutPanel").Controls.Count);
             }
         }
