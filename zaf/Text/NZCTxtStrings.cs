@@ -36,6 +36,8 @@ namespace Melbelor.ZAF.Text
         public const string Frame = "Frame";
         public const string Activity = "Activity";
         public const string Trial = "Trial";
+        public const string MeasurementType = "Measurement Type";
+        public const string NumberOfSubjects = "Number of subjects:";
         public const string N = "N";
         public const string Mean = "Mean";
         public const string SEM = "SEM";
