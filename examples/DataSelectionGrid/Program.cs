@@ -40,6 +40,7 @@ namespace Melbelor.ZAF.Examples.DataSelectionGrid
             grid.Dock = DockStyle.Fill;
             DataGridView dataGridView = grid.DataGridView;
             dataGridView.AllowUserToAddRows = false;
+            dataGridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             dataGridView.Columns.Add("MeasurementType", NZCTxtStrings.MeasurementType);
             dataGridView.Columns.Add("Trial", NZCTxtStrings.Trial);
             dataGridView.Columns.Add("Subject", NZCTxtStrings.Subject);
