@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using Melbelor.ZAF.Analysis.UI;
 using Melbelor.ZAF.Base.Service;
@@ -59,7 +60,7 @@ namespace Melbelor.ZAF.Examples.DataSelectionGrid
             using (Form form = new Form())
             {
                 form.Text = experiment.Name;
-                form.ClientSize = new System.Drawing.Size(600, 400);
+                form.ClientSize = new Size(600, 400);
                 form.Controls.Add(grid);
                 Application.Run(form);
             }
