@@ -46,6 +46,7 @@ namespace Melbelor.ZAF.Analysis.UI
         private bool m_bDrawActivityBurstsForMeasurement;
 	    private NZCActSActivityMeasurement1 m_measurement;
 		private ContextMenuStrip m_contextMenu;
+		private Point m_ptContextMenuOpened;
 		#endregion // Attributes
 
 		#region Properties
@@ -71,20 +72,21 @@ namespace Melbelor.ZAF.Analysis.UI
 
 		private void Grid_CellClick(object sender, DataGridViewCellEventArgs e)
 		{
-            if (e.RowIndex >= 0)
+            // The row of a subject with no acquired measurement has no Tag and opens nothing.
+            if (e.RowIndex >= 0 && Grid.Rows[e.RowIndex].Tag != null)
             {
                 if (e.ColumnIndex == Grid.Columns[m_strMeasurementColumnName].Index
                         || e.ColumnIndex == Grid.Columns[m_strActivityPlotColumnName].Index)
                 {
                     // Each row's Tag holds its measurement, set when the row is filled;
-                    // continuation rows of a subject also carry a Tag, so any clicked data row
-                    // resolves to one measurement.
+                    // continuation rows of a subject also carry a Tag.
                     NZCActSActivityMeasurement1 measurement = (NZCActSActivityMeasurement1)(Grid.Rows[e.RowIndex].Tag);
 
                     NZCAnaUIDlgActivityMeasurementDetail dlgActivityMeasurementDetails =
                         new NZCAnaUIDlgActivityMeasurementDetail(MainInterface, measurement);
 
                     dlgActivityMeasurementDetails.ShowDialog();
+                    dlgActivityMeasurementDetails.Dispose();
                 }
             }
 		}
@@ -334,6 +336,7 @@ namespace Melbelor.ZAF.Analysis.UI
 		private void GenerateContextMenu()
 		{
 			m_contextMenu = new ContextMenuStrip();
+			m_contextMenu.Opening += (sender, e) => m_ptContextMenuOpened = Grid.PointToClient(Cursor.Position);
 
 			ToolStripMenuItem saveToFileMenuItem = new ToolStripMenuItem(NZCTxtMessages.ContextMenuSaveToFile);
             saveToFileMenuItem.Image = global::Melbelor.ZAF.Base.UI.Properties.Resources.ContextMenuSaveToFile;
@@ -377,8 +380,8 @@ namespace Melbelor.ZAF.Analysis.UI
 		private void ContextMenu_CopyToClipboard(object sender, EventArgs e)
 		{
 			// The menu has no direct link to its cell, so the target cell is found by hit-testing
-			// the current cursor position.
-			Point gridPt = Grid.PointToClient(new Point(Cursor.Position.X, Cursor.Position.Y));
+			// the cursor position at which the menu was opened.
+			Point gridPt = m_ptContextMenuOpened;
 			DataGridView.HitTestInfo hitInfo = Grid.HitTest(gridPt.X, gridPt.Y);
 			DataGridViewImageCell plotImageCell = (DataGridViewImageCell)Grid[hitInfo.ColumnIndex, hitInfo.RowIndex];
 			if (plotImageCell != null)
@@ -389,7 +392,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
 		private void ContextMenu_SaveToFile(object sender, EventArgs e)
 		{
-			Point gridPt = Grid.PointToClient(new Point(Cursor.Position.X, Cursor.Position.Y));
+			Point gridPt = m_ptContextMenuOpened;
 			DataGridView.HitTestInfo hitInfo = Grid.HitTest(gridPt.X, gridPt.Y);
 			DataGridViewImageCell plotImageCell = (DataGridViewImageCell)Grid[hitInfo.ColumnIndex, hitInfo.RowIndex];
 			
@@ -405,7 +408,9 @@ namespace Melbelor.ZAF.Analysis.UI
                     // not the object written to disk.
                     Bitmap bmp = new Bitmap((Bitmap)plotImageCell.Value);
                     bmp.Save(sfd.FileName);
+                    bmp.Dispose();
                 }
+                sfd.Dispose();
 			}
 		}
 		#endregion // Event handlers

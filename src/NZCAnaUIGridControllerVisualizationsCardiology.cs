@@ -77,6 +77,11 @@ namespace Melbelor.ZAF.Analysis.UI
         private ContextMenuStrip m_contextMenu = null;
 
         /// <summary>
+        /// Where the context menu was opened, in grid coordinates.
+        /// </summary>
+        private Point m_ptContextMenuOpened;
+
+        /// <summary>
         /// Creates an instance of NZCAnaUIGridControllerVisualizationsCardiology.
         /// </summary>
         /// <param name="dataGridView">DataGridView to bind to.</param>
@@ -117,20 +122,20 @@ namespace Melbelor.ZAF.Analysis.UI
         private void Grid_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             // A negative RowIndex means the header was clicked, which has no measurement in its
-            // Tag.
-            if (e.RowIndex >= 0)
+            // Tag, nor has the row of a subject with no acquired measurement.
+            if (e.RowIndex >= 0 && this.Grid.Rows[e.RowIndex].Tag != null)
             {
                 if (e.ColumnIndex == this.Grid.Columns[m_strMeasurementColumnName].Index ||
                     e.ColumnIndex == this.Grid.Columns[m_strActivityPlotColumnName].Index ||
                     e.ColumnIndex == this.Grid.Columns[m_strPowerSpectrumPlotColumnName].Index)
                 {
-                    // Each row Tag holds the measurement set in AddSubjectToGrid; a row without
-                    // one passes null to the dialog.
+                    // Each row Tag holds the measurement set in AddSubjectToGrid.
                     NZCCrdSCardiologyMeasurement1 measurement = (NZCCrdSCardiologyMeasurement1)this.Grid.Rows[e.RowIndex].Tag;
 
                     NZCAnaUIDlgCardiologyMeasurementDetail measurementDetailDialog = new NZCAnaUIDlgCardiologyMeasurementDetail(this.MainInterface,
                         measurement);
                     measurementDetailDialog.ShowDialog();
+                    measurementDetailDialog.Dispose();
                 }
             }
         }
@@ -413,8 +418,9 @@ namespace Melbelor.ZAF.Analysis.UI
         private void GenerateContextMenu()
         {
             // One menu is shared by every plot cell; the handlers find the target cell again from
-            // the cursor position.
+            // the cursor position at which it was opened.
             m_contextMenu = new ContextMenuStrip();
+            m_contextMenu.Opening += (sender, e) => m_ptContextMenuOpened = this.Grid.PointToClient(Cursor.Position);
 
             ToolStripMenuItem toolStripSaveToFile = new ToolStripMenuItem(NZCTxtMessages.ContextMenuSaveToFile);
             toolStripSaveToFile.Image = (Image)Resources.ContextMenuSaveToFile;
@@ -497,9 +503,8 @@ namespace Melbelor.ZAF.Analysis.UI
         /// <param name="e">Event data.</param>
         private void ContextMenu_CopyToClipboard(object sender, EventArgs e)
         {
-            // The cell is found again from the current cursor position, which is where the menu
-            // was opened.
-            Point p = this.Grid.PointToClient(new Point(Cursor.Position.X, Cursor.Position.Y));
+            // The cell is found again from the cursor position at which the menu was opened.
+            Point p = m_ptContextMenuOpened;
             DataGridView.HitTestInfo hit = this.Grid.HitTest(p.X, p.Y);
             DataGridViewImageCell cell = null;
             if (hit.ColumnIndex >= 0 && hit.RowIndex >= 0)
@@ -522,7 +527,7 @@ namespace Melbelor.ZAF.Analysis.UI
         /// <param name="e">Event data.</param>
         private void ContextMenu_SaveToFile(object sender, EventArgs e)
         {
-            Point p = this.Grid.PointToClient(new Point(Cursor.Position.X, Cursor.Position.Y));
+            Point p = m_ptContextMenuOpened;
             DataGridView.HitTestInfo hit = this.Grid.HitTest(p.X, p.Y);
             DataGridViewImageCell cell = null;
             if (hit.ColumnIndex >= 0 && hit.RowIndex >= 0)
@@ -556,7 +561,9 @@ namespace Melbelor.ZAF.Analysis.UI
                     // name and not from the filter.
                     Bitmap imageToSave = new Bitmap((Bitmap)cell.Value);
                     imageToSave.Save(dlg.FileName);
+                    imageToSave.Dispose();
                 }
+                dlg.Dispose();
             }
         }
 

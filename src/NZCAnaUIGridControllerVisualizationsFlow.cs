@@ -60,6 +60,12 @@ namespace Melbelor.ZAF.Analysis.UI
 		/// </summary>
 		private ContextMenuStrip	m_contextMenu;
 
+		/// <summary>
+		/// Where the context menu was opened, in grid coordinates: the menu handlers hit-test it
+		/// to find the plot cell.
+		/// </summary>
+		private Point				m_ptContextMenuOpened;
+
 		#endregion Private attributes
 
 		/// <summary>
@@ -91,8 +97,9 @@ namespace Melbelor.ZAF.Analysis.UI
 
 		private void Grid_CellClick(object sender, DataGridViewCellEventArgs e)
 		{ 
-			// Row index -1 is the column header row, so header clicks open nothing.
-			if(e.RowIndex >= 0)
+			// Row index -1 is the column header row, so header clicks open nothing, and neither
+			// does the row of a subject with no valid measurement, which has no Tag.
+			if(e.RowIndex >= 0 && this.Grid.Rows[e.RowIndex].Tag != null)
 			{
 				// Only the thumbnail and plot columns open the modal details dialog, the same
 				// columns that show the hand cursor.
@@ -104,6 +111,7 @@ namespace Melbelor.ZAF.Analysis.UI
 					NZCAnaUIDlgFlowMeasurementDetail flowMeasurementDetailDlg = 
 						new NZCAnaUIDlgFlowMeasurementDetail(this.MainInterface, flowMeasurment);
 					flowMeasurementDetailDlg.ShowDialog();
+					flowMeasurementDetailDlg.Dispose();
 				}
 			}
 		}
@@ -228,7 +236,7 @@ namespace Melbelor.ZAF.Analysis.UI
 					this.Grid.Rows[iRow].Cells[m_strActivityPlotColumnName].Value = 
 						GenerateActivityPlotBitmap( measurement);
 					// Only plot cells get the menu, so both menu handlers expect an image cell
-					// under the cursor.
+					// where the menu was opened.
 					this.Grid.Rows[iRow].Cells[m_strActivityPlotColumnName].ContextMenuStrip = this.m_contextMenu;
 				}
 			}
@@ -393,6 +401,7 @@ namespace Melbelor.ZAF.Analysis.UI
 		private void GenerateContextMenu()
 		{
 			this.m_contextMenu = new ContextMenuStrip();
+			this.m_contextMenu.Opening += (sender, e) => m_ptContextMenuOpened = this.Grid.PointToClient(Cursor.Position);
 			ToolStripMenuItem copyToClipboard = new ToolStripMenuItem(NZCTxtMessages.ContextMenuSaveToFile);
 			copyToClipboard.Image = Melbelor.ZAF.Base.UI.Properties.Resources.ContextMenuSaveToFile;
 			copyToClipboard.Click +=new EventHandler(ContextMenu_SaveToFile);
@@ -440,9 +449,8 @@ namespace Melbelor.ZAF.Analysis.UI
 
 		private void ContextMenu_CopyToClipboard(object sender, EventArgs e)
 		{
-			// The cell is found by hit-testing the current cursor position, converted to grid
-			// client coordinates, when the menu item is clicked.
-			Point p = this.Grid.PointToClient(new Point(Cursor.Position.X, Cursor.Position.Y));
+			// The cell is found by hit-testing the cursor position at which the menu was opened.
+			Point p = m_ptContextMenuOpened;
 			DataGridView.HitTestInfo hit = Grid.HitTest(p.X, p.Y);
 			DataGridViewImageCell curCell = (DataGridViewImageCell) this.Grid[hit.ColumnIndex, hit.RowIndex];
 			if(curCell !=null)
@@ -453,7 +461,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
 		private void ContextMenu_SaveToFile(object sender, EventArgs e)
 		{
-			Point p = this.Grid.PointToClient(new Point(Cursor.Position.X, Cursor.Position.Y));
+			Point p = m_ptContextMenuOpened;
 			DataGridView.HitTestInfo hit = Grid.HitTest(p.X, p.Y);
 			DataGridViewImageCell curCell = (DataGridViewImageCell) this.Grid[hit.ColumnIndex, hit.RowIndex];
 			if(curCell !=null)
@@ -468,7 +476,9 @@ namespace Melbelor.ZAF.Analysis.UI
 					// Saves a copy, so the bitmap shown in the grid is left untouched.
 					Bitmap b = new Bitmap((Bitmap)curCell.Value);
 					b.Save( sfd.FileName);
+					b.Dispose();
 				}
+				sfd.Dispose();
 				
 			}
 		}

@@ -290,16 +290,15 @@ namespace Melbelor.ZAF.Analysis.UI
         /// </summary>
         public override void OnModuleClose()
         {
-            // Every grid controller and every chart controller in the list is unsubscribed here,
-            // including controllers of comparison charts that a rebuild has taken off the screen.
+            // Every grid controller and every chart controller in the list is unsubscribed here;
+            // the controllers of comparison charts that a rebuild replaced were unsubscribed then.
             m_gridControllerGroupStatisticsActivity.UnsubscribeFromEventMediator();
             m_gridControllerGroupStatisticsCardiology.UnsubscribeFromEventMediator();
             m_gridControllerGroupStatisticsFlow.UnsubscribeFromEventMediator();
             m_gridControllerGroupStatisticsMorphology.UnsubscribeFromEventMediator();
             m_gridControllerGroupStatisticsComparison.UnsubscribeFromEventMediator();
 
-            // The list holds the controllers of all charts ever created by this module instance,
-            // so every one of them is unsubscribed, not only the visible charts.
+            // The list holds the controllers of all charts this module instance shows.
             foreach( NZCAnaUIChartController controller in m_lstChartControllers )
             {
                 controller.UnsubscribeFromEventMediator();
@@ -400,7 +399,16 @@ namespace Melbelor.ZAF.Analysis.UI
         {
             // Clearing first keeps a rebuild from stacking duplicate charts, and resetting
             // ColumnCount to 1 undoes the columns added by the AddColumns grow style on the
-            // previous build.
+            // previous build. The charts of the previous build are disposed, and their
+            // controllers unsubscribed and dropped.
+            foreach( NChartControl oldChartControl in m_lstChartControls.FindAll( c => c.Parent == comparisonTableLayoutPanel ) )
+            {
+                int iIndex = m_lstChartControls.IndexOf( oldChartControl );
+                m_lstChartControllers[iIndex].UnsubscribeFromEventMediator();
+                m_lstChartControllers.RemoveAt( iIndex );
+                m_lstChartControls.RemoveAt( iIndex );
+                oldChartControl.Dispose();
+            }
             comparisonTableLayoutPanel.Controls.Clear();
             comparisonTableLayoutPanel.ColumnCount = 1;
 
@@ -681,6 +689,7 @@ namespace Melbelor.ZAF.Analysis.UI
             {
                 chartControl.ImageExporter.SaveToFile( dlg.FileName, new NPngImageFormat() );
             }
+            dlg.Dispose();
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Melbelor.ZAF.Analysis.UI;
 using Melbelor.ZAF.App;
+using Melbelor.ZAF.Base.Service;
 using Melbelor.ZAF.Export.UI;
 using Melbelor.ZAF.VariableList.Service.DataClasses_1;
 using Nevron.Chart;
@@ -122,10 +123,34 @@ namespace Melbelor.ZAF.Tests
         }
 
         [Fact]
+        public void ThePlotMenuCopiesThePlotItWasOpenedOn()
+        {
+            using (NZCAppUIMainWindow window = NZCTestUI.OpenMainWindow())
+            {
+                NZCTestUI.ShowModule(window, "visualizationsButton");
+                window.Size = new Size(1000, 700);
+
+                // The copy item is clicked with the cursor over the menu, away from the plot.
+                foreach (string strGridName in new[] { "dgvActivity", "dgvCardiology", "dgvFlow" })
+                {
+                    DataGridView grid = NZCTestUI.Find<DataGridView>(window, strGridName);
+                    ((TabControl)grid.Parent.Parent).SelectedTab = (TabPage)grid.Parent;
+                    Application.DoEvents();
+                    Clipboard.Clear();
+                    NZCTestUI.ClickCellMenuItem(grid, "ActivityPlotColumn", 0, 1);
+                    Assert.True(Clipboard.ContainsImage(), strGridName);
+                }
+            }
+        }
+
+        [Fact]
         public void EachDetailDialogOpensForItsMeasurement()
         {
             using (NZCAppUIMainWindow window = NZCTestUI.OpenMainWindow())
             {
+                int iSubjectCount;
+                window.Experiment.GetDataSelectedSubjects(MeasurementType.Activity, out iSubjectCount).Single(s => s.Name == "S2")
+                    .Measurements[0].AcquisitionStatus = MeasurementAcquisitionStatus.NotAcquired;
                 NZCTestUI.ShowModule(window, "visualizationsButton");
 
                 // Row 1 is S1's second measurement, which starts at frame 10.
@@ -134,6 +159,9 @@ namespace Melbelor.ZAF.Tests
                 Assert.Equal("a1.avi - S1 - M2", dialog.Text);
                 Assert.EndsWith("a1.avi", window.VideoFileSource.VideoFilePath);
                 Assert.Equal(10, window.VideoFileSource.CurrentFrameNumber);
+                // Row 2 is S2's, with no acquired measurement: a click on it opens nothing.
+                NZCTestUI.ClickCell(activity, "MeasurementColumn", 2);
+                Assert.Equal("S2", activity.Rows[2].Cells["SubjectColumn"].Value);
 
                 DataGridView cardiology = NZCTestUI.Find<DataGridView>(window, "dgvCardiology");
                 dialog = NZCTestUI.WithDialog(() => NZCTestUI.ClickCell(cardiology, "MeasurementColumn", 0), (NZCAnaUIDlgCardiologyMeasurementDetail d) => { });
@@ -214,6 +242,7 @@ namespace Melbelor.ZAF.Tests
             {
                 NZCTestUI.ShowModule(window, "groupStatisticsAndChartsButton");
 
+                Control[] comparisonCharts = NZCTestUI.Find<TableLayoutPanel>(window, "comparisonTableLayoutPanel").Controls.Cast<Control>().ToArray();
                 // Items: activity parameters 0 to 6, BPS, BPM, flow activity, then the morphology variables.
                 NZCTestUI.WithDialog(NZCTestUI.Find<Button>(window, "btnComparisonSettings").PerformClick, (NZCAnaUIDlgComparisonSettings dialog) =>
                 {
@@ -225,6 +254,8 @@ namespace Melbelor.ZAF.Tests
                     NZCTestUI.Find<Button>(dialog, "okButton").PerformClick();
                 });
 
+                // The comparison charts of the first build were replaced and are disposed.
+                Assert.All(comparisonCharts, c => Assert.True(c.IsDisposed));
                 DataGridView comparison = NZCTestUI.Find<DataGridView>(window, "dgvGroupStatisticsComparison");
                 Assert.True(comparison.Columns.Contains("BCNColumnName"));
                 Assert.False(comparison.Columns.Contains("FAPNColumnName"));

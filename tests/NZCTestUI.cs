@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -50,6 +51,22 @@ namespace Melbelor.ZAF.Tests
         {
             typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns[strColumnName].Index, iRowIndex) });
+        }
+
+        /// <summary>
+        /// Opens a cell's context menu with the cursor over the cell, as a right click does, then
+        /// clicks one of its items with the cursor away from the cell, as it is over the menu.
+        /// </summary>
+        public static void ClickCellMenuItem(DataGridView grid, string strColumnName, int iRowIndex, int iItemIndex)
+        {
+            DataGridViewCell cell = grid.Rows[iRowIndex].Cells[strColumnName];
+            Rectangle cellBounds = grid.GetCellDisplayRectangle(cell.ColumnIndex, iRowIndex, false);
+            Point ptCell = new Point(cellBounds.X + cellBounds.Width / 2, cellBounds.Y + cellBounds.Height / 2);
+            Cursor.Position = grid.PointToScreen(ptCell);
+            cell.ContextMenuStrip.Show(grid, ptCell);
+            Cursor.Position = grid.PointToScreen(new Point(-5, -5));
+            cell.ContextMenuStrip.Items[iItemIndex].PerformClick();
+            cell.ContextMenuStrip.Close();
         }
 
         /// <summary>
