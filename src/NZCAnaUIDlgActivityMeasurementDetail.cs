@@ -146,6 +146,7 @@ namespace Melbelor.ZAF.Analysis.UI
 				}
 				graphicsPath.AddPolygon(list.ToArray());
 				e.Graphics.DrawPath(Pens.Yellow, graphicsPath);
+				graphicsPath.Dispose();
 				break;
 			}
 			default:
@@ -169,6 +170,7 @@ namespace Melbelor.ZAF.Analysis.UI
 				INImageFormat format = new NPngImageFormat();
 				nChartControl.ImageExporter.SaveToFile(saveFileDialog.FileName, format);
 			}
+			saveFileDialog.Dispose();
 		}
 
 		private void ContextMenu_CopyToClipboard(object sender, EventArgs e)
@@ -184,6 +186,10 @@ namespace Melbelor.ZAF.Analysis.UI
 			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
+			}
+			if (disposing)
+			{
+				this.m_contextMenu.Dispose();
 			}
 			base.Dispose(disposing);
 		}

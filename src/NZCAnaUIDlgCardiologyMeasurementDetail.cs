@@ -124,6 +124,8 @@ namespace Melbelor.ZAF.Analysis.UI
     {
       if (disposing && components != null)
         components.Dispose();
+      if (disposing)
+        m_contextMenu.Dispose();
 
       base.Dispose(disposing);
     }
@@ -183,6 +185,7 @@ namespace Melbelor.ZAF.Analysis.UI
             points.Add(videoControl.TranslatePoint(p));
           path.AddPolygon(points.ToArray());
           e.Graphics.DrawPath(Pens.Yellow, path);
+          path.Dispose();
           break;
         // Unknown shape types draw no outline.
         default:
@@ -215,6 +218,7 @@ namespace Melbelor.ZAF.Analysis.UI
       // Cancelling the dialog writes nothing.
       if (dlg.ShowDialog() == DialogResult.OK)
         chart.ImageExporter.SaveToFile(dlg.FileName, new NPngImageFormat());
+      dlg.Dispose();
     }
     /// <summary>
     /// Handle the ContextMenu_CopyToClipboard click event of the ContextMenu.

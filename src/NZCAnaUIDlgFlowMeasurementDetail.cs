@@ -99,6 +99,8 @@ namespace Melbelor.ZAF.Analysis.UI
     {
       if (disposing && components != null)
         components.Dispose();
+      if (disposing)
+        m_contextMenu.Dispose();
 
       base.Dispose(disposing);
     }
@@ -142,6 +144,7 @@ namespace Melbelor.ZAF.Analysis.UI
             points.Add(videoControl.TranslatePoint(p));
           path.AddPolygon(points.ToArray());
           e.Graphics.DrawPath(Pens.Yellow, path);
+          path.Dispose();
           break;
         default:
           break;
@@ -161,6 +164,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
       if (dlg.ShowDialog() == DialogResult.OK)
         chart.ImageExporter.SaveToFile(dlg.FileName, new NPngImageFormat());
+      dlg.Dispose();
     }
     /// <summary>
     /// Copies the chart the menu was opened on to the clipboard.

@@ -44,6 +44,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
                 //paint measurement name to bitmap canvas
                 g.DrawString(measurement.Name, SystemFonts.DefaultFont, Brushes.Black, new Rectangle(0, 0, marginsOffset, measurement.Thumbnail.Height), format);
+                format.Dispose();
 
                 //paint shape to bitmap canvas                
                 switch (measurement.ShapeType)
@@ -72,6 +73,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
                         graphicsPath.AddPolygon(polygonPoints.ToArray());
                         g.DrawPath(Pens.Yellow, graphicsPath);
+                        graphicsPath.Dispose();
                         break;
                     default:
                         // Other shape types get no outline; the thumbnail and name are still
