@@ -154,7 +154,7 @@ namespace Melbelor.ZAF.App
             switch (e)
             {
                 case ApplicationEvent.ActiveTrialChanged:
-                    OpenVideo(((NZCBaseSEventHint<NZCBaseSVideoTrialBase1>)hint).Value);
+                    OpenVideo(((NZCBaseSEventHint<NZCBaseSVideoTrialBase>)hint).Value);
                     break;
                 case ApplicationEvent.ShowInProgress:
                     statusLabel.Text = ((NZCBaseSEventHint<Tuple<string, bool>>)hint).Value.Item1;
@@ -170,7 +170,7 @@ namespace Melbelor.ZAF.App
             }
         }
 
-        private void OpenVideo(NZCBaseSVideoTrialBase1 trial)
+        private void OpenVideo(NZCBaseSVideoTrialBase trial)
         {
             if (trial != null)
             {

@@ -26,7 +26,7 @@ namespace Melbelor.ZAF.Analysis.UI
 	{
 		private ContextMenuStrip m_contextMenu;
 
-		private NZCActSActivityMeasurement1 m_measurement;
+		private NZCActSActivityMeasurement m_measurement;
 
 		private NZCActUIActivityPlotHairlineAndBurstsPaintCallback m_paintCallback;
 
@@ -44,17 +44,17 @@ namespace Melbelor.ZAF.Analysis.UI
 		/// The measurement must be a video measurement with a shape, because it is cast to those
 		/// base types below.
 		/// </summary>
-		public NZCAnaUIDlgActivityMeasurementDetail(NZIBaseUIMainInterface mainInterface, NZCActSActivityMeasurement1 measurement)
+		public NZCAnaUIDlgActivityMeasurementDetail(NZIBaseUIMainInterface mainInterface, NZCActSActivityMeasurement measurement)
 		{
 			this.InitializeComponent();
 			this.GenerateContextMenu();
 			this.m_measurement = measurement;
 			StringBuilder stringBuilder = new StringBuilder();
-			stringBuilder.Append(Path.GetFileName(((NZCBaseSVideoTrialBase1)this.m_measurement.Subject.Trial).VideoFilePath));
+			stringBuilder.Append(Path.GetFileName(((NZCBaseSVideoTrialBase)this.m_measurement.Subject.Trial).VideoFilePath));
 			stringBuilder.Append(NZCTxtStrings.SpacedHyphen);
-			stringBuilder.Append(((NZCBaseSSubjectBase1)this.m_measurement.Subject).Name);
+			stringBuilder.Append(((NZCBaseSSubjectBase)this.m_measurement.Subject).Name);
 			stringBuilder.Append(NZCTxtStrings.SpacedHyphen);
-			stringBuilder.Append(((NZCBaseSMeasurementBase1)this.m_measurement).Name);
+			stringBuilder.Append(((NZCBaseSMeasurementBase)this.m_measurement).Name);
 			base.Text = stringBuilder.ToString();
 			// This runs before the video source is used below, so the dialog shows this
 			// measurement's trial.
@@ -66,16 +66,16 @@ namespace Melbelor.ZAF.Analysis.UI
 			this.videoControl.SizeChanged += new EventHandler(videoControl_SizeChanged);
 			this.videoControl.ZoomFactor = 500.0 / Convert.ToDouble(mainInterface.VideoFileSource.VideoWidth);
 			this.videoControl.PictureBox.Paint += new PaintEventHandler(videoControl_PictureBoxPaint);
-			this.videoControl.SetRange(((NZCBaseSVideoMeasurementBase1)this.m_measurement).StartFrame, ((NZCBaseSVideoMeasurementBase1)this.m_measurement).StopFrame);
+			this.videoControl.SetRange(((NZCBaseSVideoMeasurementBase)this.m_measurement).StartFrame, ((NZCBaseSVideoMeasurementBase)this.m_measurement).StopFrame);
 			// The video opens on the measurement's first frame, the start of the range set just
 			// above.
-			mainInterface.VideoFileSource.JumpFrame(((NZCBaseSVideoMeasurementBase1)this.m_measurement).StartFrame);
+			mainInterface.VideoFileSource.JumpFrame(((NZCBaseSVideoMeasurementBase)this.m_measurement).StartFrame);
 			NZCBaseUIPlotUtils.SetupActivityPlot(this.activityChartControl);
 			// Thresholds are set on a plot that SetupActivityPlot has already prepared, and before
 			// the values are filled in.
 			NZCBaseUIPlotUtils.SetActivityPlotThresholdValue(this.activityChartControl, ThresholdLineType.OnsetThreshold, mainInterface.Experiment.ActivitySettings.ActivityOnsetThreshold);
 			NZCBaseUIPlotUtils.SetActivityPlotThresholdValue(this.activityChartControl, ThresholdLineType.OffsetThreshold, mainInterface.Experiment.ActivitySettings.ActivityOffsetThreshold);
-			NZCBaseUIPlotUtils.FillActivityPlot(this.activityChartControl, (NZCBaseSVideoMeasurementBase1)this.m_measurement, ((NZCBaseSActivityMeasurementBase1)this.m_measurement).ActivityValues);
+			NZCBaseUIPlotUtils.FillActivityPlot(this.activityChartControl, (NZCBaseSVideoMeasurementBase)this.m_measurement, ((NZCBaseSActivityMeasurementBase)this.m_measurement).ActivityValues);
 			this.m_paintCallback = new NZCActUIActivityPlotHairlineAndBurstsPaintCallback(this.activityChartControl, mainInterface.VideoFileSource);
 			this.m_paintCallback.SetMeasurement(this.m_measurement);
 			// The overlay callback draws the hairline and bursts on top of the filled plot. It
@@ -113,15 +113,15 @@ namespace Melbelor.ZAF.Analysis.UI
 			{
 				return;
 			}
-			ShapeType shapeType = ((NZCBaseSShapeMeasurementBase1)this.m_measurement).ShapeType;
+			ShapeType shapeType = ((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeType;
 			switch (shapeType)
 			{
 			case ShapeType.Rectangle:
 			{
 				// Both corners go through TranslatePoint, so the outline follows the current zoom.
 				// Width and height come from the translated corners, not from the raw bounds.
-				Point pt = this.videoControl.TranslatePoint(new Point(((NZCBaseSShapeMeasurementBase1)this.m_measurement).ShapeBounds.Left, ((NZCBaseSShapeMeasurementBase1)this.m_measurement).ShapeBounds.Top));
-				Point pt2 = this.videoControl.TranslatePoint(new Point(((NZCBaseSShapeMeasurementBase1)this.m_measurement).ShapeBounds.Right, ((NZCBaseSShapeMeasurementBase1)this.m_measurement).ShapeBounds.Bottom));
+				Point pt = this.videoControl.TranslatePoint(new Point(((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Left, ((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Top));
+				Point pt2 = this.videoControl.TranslatePoint(new Point(((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Right, ((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Bottom));
 				e.Graphics.DrawRectangle(Pens.Yellow, pt.X, pt.Y, pt2.X - pt.X, pt2.Y - pt.Y);
 				break;
 			}
@@ -129,8 +129,8 @@ namespace Melbelor.ZAF.Analysis.UI
 			case ShapeType.Circle:
 			case ShapeType.Ellipse:
 			{
-				Point pt4 = this.videoControl.TranslatePoint(new Point(((NZCBaseSShapeMeasurementBase1)this.m_measurement).ShapeBounds.Left, ((NZCBaseSShapeMeasurementBase1)this.m_measurement).ShapeBounds.Top));
-				Point pt5 = this.videoControl.TranslatePoint(new Point(((NZCBaseSShapeMeasurementBase1)this.m_measurement).ShapeBounds.Right, ((NZCBaseSShapeMeasurementBase1)this.m_measurement).ShapeBounds.Bottom));
+				Point pt4 = this.videoControl.TranslatePoint(new Point(((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Left, ((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Top));
+				Point pt5 = this.videoControl.TranslatePoint(new Point(((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Right, ((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Bottom));
 				e.Graphics.DrawEllipse(Pens.Yellow, pt4.X, pt4.Y, pt5.X - pt4.X, pt5.Y - pt4.Y);
 				break;
 			}
@@ -140,7 +140,7 @@ namespace Melbelor.ZAF.Analysis.UI
 				// types not listed fall through to default and draw nothing.
 				GraphicsPath graphicsPath = new GraphicsPath();
 				List<Point> list = new List<Point>();
-				foreach (Point shapePoint in ((NZCBaseSShapeMeasurementBase1)this.m_measurement).ShapePoints)
+				foreach (Point shapePoint in ((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapePoints)
 				{
 					list.Add(this.videoControl.TranslatePoint(shapePoint));
 				}

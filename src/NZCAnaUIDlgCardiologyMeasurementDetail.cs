@@ -22,7 +22,7 @@ namespace Melbelor.ZAF.Analysis.UI
   {
     #region Member Variables
 
-    NZCCrdSCardiologyMeasurement1 m_measurement;
+    NZCCrdSCardiologyMeasurement m_measurement;
     ContextMenuStrip m_contextMenu;
 
     private System.ComponentModel.IContainer components;
@@ -39,8 +39,8 @@ namespace Melbelor.ZAF.Analysis.UI
     /// Initialize a new instance of the <see cref="NZCAnaUIDlgCardiologyMeasurementDetail"/> class.
     /// </summary>
     /// <param name="mainInterface">The <see cref="NZIBaseUIMainInterface"/> instance.</param>
-    /// <param name="measurement">The <see cref="NZCCrdSCardiologyMeasurement1"/> instance.</param>
-    public NZCAnaUIDlgCardiologyMeasurementDetail(NZIBaseUIMainInterface mainInterface, NZCCrdSCardiologyMeasurement1 measurement)
+    /// <param name="measurement">The <see cref="NZCCrdSCardiologyMeasurement"/> instance.</param>
+    public NZCAnaUIDlgCardiologyMeasurementDetail(NZIBaseUIMainInterface mainInterface, NZCCrdSCardiologyMeasurement measurement)
     {
       InitializeComponent();
 

@@ -45,7 +45,7 @@ namespace Melbelor.ZAF.Analysis.UI
             }
             if (Experiment.IsMeasurementTypeSelected(MeasurementType.Morphology))
             {
-                foreach (NZCVlstSVariable1 variable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.DepVariable, MeasurementType.Morphology))
+                foreach (NZCVlstSVariable variable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.DepVariable, MeasurementType.Morphology))
                 {
                     AddParameter(variable.ID, variable.Name);
                 }

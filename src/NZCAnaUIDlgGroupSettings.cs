@@ -18,18 +18,18 @@ namespace Melbelor.ZAF.Analysis.UI {
         /// Builds the selection lists from the given variables plus a none entry, then selects lID1
         /// and lID2 as the starting values.
         /// </summary>
-        public NZCAnaUIDlgGroupSettings(long lID1, long lID2, ReadOnlyCollection<NZCVlstSVariable1> rocIndependentVariables) {
+        public NZCAnaUIDlgGroupSettings(long lID1, long lID2, ReadOnlyCollection<NZCVlstSVariable> rocIndependentVariables) {
             InitializeComponent();
-            m_lstAllIndependentVariables = new List<NZCVlstSVariable1>();
+            m_lstAllIndependentVariables = new List<NZCVlstSVariable>();
             m_lstAllIndependentVariables.AddRange(rocIndependentVariables);
             // Add none option.
-            m_lstAllIndependentVariables.Add(new NZCVlstSVariable1(NZCVlstSVariable1.IDNone,
+            m_lstAllIndependentVariables.Add(new NZCVlstSVariable(NZCVlstSVariable.IDNone,
                 NZCTxtStrings.ValueNone, VariableList.Service.VariableType.Independent, VariableList.Service.VariableValueType.Value,
                 VariableList.Service.VariableScope.TrackVariable));
             m_lGroupIndependentVariableID1 = lID1;
             m_lGroupIndependentVariableID2 = lID2;
-            m_lstAvailableIndependentVariables1 = new List<NZCVlstSVariable1>();
-            m_lstAvailableIndependentVariables2 = new List<NZCVlstSVariable1>();
+            m_lstAvailableIndependentVariables1 = new List<NZCVlstSVariable>();
+            m_lstAvailableIndependentVariables2 = new List<NZCVlstSVariable>();
             // Fills the available lists before binding so each combo box already lacks the other
             // one's selection when it first shows.
             UpdateAvailableValues();
@@ -83,10 +83,10 @@ namespace Melbelor.ZAF.Analysis.UI {
             m_lstAvailableIndependentVariables2.Clear();
             m_lstAvailableIndependentVariables2.AddRange(m_lstAllIndependentVariables);
             // Remove if already in use.
-            if (m_lGroupIndependentVariableID1 != NZCVlstSVariable1.IDNone) {
+            if (m_lGroupIndependentVariableID1 != NZCVlstSVariable.IDNone) {
                 m_lstAvailableIndependentVariables2.RemoveAll((iv) => (iv.ID == m_lGroupIndependentVariableID1));
             }
-            if (m_lGroupIndependentVariableID2 != NZCVlstSVariable1.IDNone) {
+            if (m_lGroupIndependentVariableID2 != NZCVlstSVariable.IDNone) {
                 m_lstAvailableIndependentVariables1.RemoveAll((iv) => (iv.ID == m_lGroupIndependentVariableID2));
             }
         }
@@ -105,8 +105,8 @@ namespace Melbelor.ZAF.Analysis.UI {
         /// Swapping only makes sense when both axes hold a variable.
         /// </summary>
         private void UpdateSwapButtonState() {
-            btnSwapIVs.Enabled = (m_lGroupIndependentVariableID1 != NZCVlstSVariable1.IDNone &&
-                m_lGroupIndependentVariableID2 != NZCVlstSVariable1.IDNone);
+            btnSwapIVs.Enabled = (m_lGroupIndependentVariableID1 != NZCVlstSVariable.IDNone &&
+                m_lGroupIndependentVariableID2 != NZCVlstSVariable.IDNone);
         }
 
         /// <summary>
@@ -123,14 +123,14 @@ namespace Melbelor.ZAF.Analysis.UI {
                     m_lGroupIndependentVariableID1 = (long)comboBox1.SelectedValue;
                 }
                 else {
-                    m_lGroupIndependentVariableID1 = NZCVlstSVariable1.IDNone;
+                    m_lGroupIndependentVariableID1 = NZCVlstSVariable.IDNone;
                 }
                 if (comboBox2.SelectedValue != null) {
                     // Can be null in the designer.
                     m_lGroupIndependentVariableID2 = (long)comboBox2.SelectedValue;
                 }
                 else {
-                    m_lGroupIndependentVariableID2 = NZCVlstSVariable1.IDNone;
+                    m_lGroupIndependentVariableID2 = NZCVlstSVariable.IDNone;
                 }
                 // The steps run in this order: read both selections, rebuild the lists, rebind and
                 // restore the selections, then refresh the button.
@@ -290,7 +290,7 @@ namespace Melbelor.ZAF.Analysis.UI {
         /// <summary>
         /// List of independent variables that can be used to group the results.
         /// </summary>
-        private List<NZCVlstSVariable1> m_lstAllIndependentVariables;
+        private List<NZCVlstSVariable> m_lstAllIndependentVariables;
         /// <summary>
         /// The ID of the independent variable that will be displayed on the horizontal axis.
         /// </summary>
@@ -303,11 +303,11 @@ namespace Melbelor.ZAF.Analysis.UI {
         /// <summary>
         /// The IVs available for selection in the first combobox.
         /// </summary>
-        private List<NZCVlstSVariable1> m_lstAvailableIndependentVariables1;
+        private List<NZCVlstSVariable> m_lstAvailableIndependentVariables1;
         /// <summary>
         /// The IVs available for selection in the second combobox.
         /// </summary>
-        private List<NZCVlstSVariable1> m_lstAvailableIndependentVariables2;
+        private List<NZCVlstSVariable> m_lstAvailableIndependentVariables2;
         /// <summary>
         /// Flag used to check if the selected value changed event handler is handling an event.
         /// </summary>

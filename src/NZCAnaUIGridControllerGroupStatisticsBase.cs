@@ -34,9 +34,9 @@ namespace Melbelor.ZAF.Analysis.UI {
             Grid.Columns.Clear();
             // An IV column is added only for a set ID. If only ID2 is set, its column ends up at
             // index 0.
-            if ((this.Experiment.GroupIndependentVariableID1 != NZCVlstSVariable1.IDNone) &&
-                (this.Experiment.GroupIndependentVariableID1 != NZCVlstSVariable1.IDUndefined)) {
-                NZCVlstSVariable1 varIndependent = this.Experiment.GetVariable(this.Experiment.GroupIndependentVariableID1);
+            if ((this.Experiment.GroupIndependentVariableID1 != NZCVlstSVariable.IDNone) &&
+                (this.Experiment.GroupIndependentVariableID1 != NZCVlstSVariable.IDUndefined)) {
+                NZCVlstSVariable varIndependent = this.Experiment.GetVariable(this.Experiment.GroupIndependentVariableID1);
                 string strIndependentVariableColumnName = varIndependent.Name + "Column";
                 m_lstIVColumnNames.Add(strIndependentVariableColumnName);
                 DataGridViewTextBoxColumn columnTestStatus = this.AddTextBoxColumn(varIndependent.Name,
@@ -46,9 +46,9 @@ namespace Melbelor.ZAF.Analysis.UI {
                 // header spans both header rows over one column.
                 m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, string>(0, m_iColumnIndex++, 2, 1, varIndependent.Name));
             }
-            if ((this.Experiment.GroupIndependentVariableID2 != NZCVlstSVariable1.IDNone) &&
-                (this.Experiment.GroupIndependentVariableID2 != NZCVlstSVariable1.IDUndefined)) {
-                NZCVlstSVariable1 varIndependent = this.Experiment.GetVariable(this.Experiment.GroupIndependentVariableID2);
+            if ((this.Experiment.GroupIndependentVariableID2 != NZCVlstSVariable.IDNone) &&
+                (this.Experiment.GroupIndependentVariableID2 != NZCVlstSVariable.IDUndefined)) {
+                NZCVlstSVariable varIndependent = this.Experiment.GetVariable(this.Experiment.GroupIndependentVariableID2);
                 string strIndependentVariableColumnName = varIndependent.Name + "Column";
                 m_lstIVColumnNames.Add(strIndependentVariableColumnName);
                 DataGridViewTextBoxColumn columnTestStatus = this.AddTextBoxColumn(varIndependent.Name,

@@ -99,7 +99,7 @@ namespace Melbelor.ZAF.Analysis.UI
             base.AddTextBoxColumn(string.Empty, m_strSubjectColumnName, true, true);
             m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, string>(0, lnCurrentColumn++, 2, 1, NZCTxtStrings.Subject));
 
-            foreach(NZCVlstSVariable1 lcurVariable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.Independent, MeasurementType.Activity))
+            foreach(NZCVlstSVariable lcurVariable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.Independent, MeasurementType.Activity))
             {
                 // Two variables with the same name would produce the same column name, so lookups
                 // by that name would reach only one of them.
@@ -191,8 +191,8 @@ namespace Melbelor.ZAF.Analysis.UI
             // The trial count is not used here. The cast assumes that every subject returned for
             // the activity measurement is an activity subject; any other type throws while the
             // loop enumerates.
-            IEnumerable<NZCActSActivitySubject1> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Activity, out lnNumberOfTrials).Cast<NZCActSActivitySubject1>();
-            foreach (NZCActSActivitySubject1 lcurSubject in lenmrSubjects)
+            IEnumerable<NZCActSActivitySubject> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Activity, out lnNumberOfTrials).Cast<NZCActSActivitySubject>();
+            foreach (NZCActSActivitySubject lcurSubject in lenmrSubjects)
             {
                 AddSubjectToGrid(lcurSubject);
             }
@@ -208,18 +208,18 @@ namespace Melbelor.ZAF.Analysis.UI
         /// Adds one row for a subject. N is written as the raw count, while Mean and SEM go through
         /// SetCellDoubleValue.
         /// </summary>
-        private void AddSubjectToGrid(NZCActSActivitySubject1 subject)
+        private void AddSubjectToGrid(NZCActSActivitySubject subject)
         {
             int lnNewRowIndex = Grid.Rows.Add();
 
             // Assumes the subject's trial is a video trial, because the cast throws otherwise.
             // Only the file name is shown, without its folder.
-            Grid.Rows[lnNewRowIndex].Cells[m_strVideoFileColumnName].Value = Path.GetFileName(((NZCBaseSVideoTrialBase1)subject.Trial).VideoFilePath);
+            Grid.Rows[lnNewRowIndex].Cells[m_strVideoFileColumnName].Value = Path.GetFileName(((NZCBaseSVideoTrialBase)subject.Trial).VideoFilePath);
             Grid.Rows[lnNewRowIndex].Cells[m_strSubjectColumnName].Value = subject.Name;
 
             foreach (string lstrColumName in m_lstIVColumnNames)
             {
-                NZCVlstSVariable1 lvarVariable = (NZCVlstSVariable1)Grid.Columns[lstrColumName].Tag;
+                NZCVlstSVariable lvarVariable = (NZCVlstSVariable)Grid.Columns[lstrColumName].Tag;
                 Grid.Rows[lnNewRowIndex].Cells[lstrColumName].Value = subject.GetVariableValue(lvarVariable.ID);
             }
 

@@ -69,7 +69,7 @@ namespace Melbelor.ZAF.Analysis.UI
 			base.AddTextBoxColumn(string.Empty, m_strSubjectColumnName, true, true);
 			m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, string>(0, lnCurrentColumn++, 2, 1, NZCTxtStrings.Subject));
 
-			foreach (NZCVlstSVariable1 lcurVariable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.Independent, MeasurementType.Cardiology))
+			foreach (NZCVlstSVariable lcurVariable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.Independent, MeasurementType.Cardiology))
 			{
 				// Two variables with the same name would collide on this column name.
 				string lstrVariableColumnName = lcurVariable.Name + "Column";
@@ -112,8 +112,8 @@ namespace Melbelor.ZAF.Analysis.UI
          int lnNumberOfTrials;
          // Every subject returned for the cardiology measurement must be a cardiology subject, or
          // the cast throws while the loop enumerates.
-         IEnumerable<NZCCrdSCardiologySubject1> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Cardiology, out lnNumberOfTrials).Cast<NZCCrdSCardiologySubject1>();
-         foreach (NZCCrdSCardiologySubject1 lcurSubject in lenmrSubjects)
+         IEnumerable<NZCCrdSCardiologySubject> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Cardiology, out lnNumberOfTrials).Cast<NZCCrdSCardiologySubject>();
+         foreach (NZCCrdSCardiologySubject lcurSubject in lenmrSubjects)
          {
             AddSubjectToGrid(lcurSubject);
          }
@@ -125,18 +125,18 @@ namespace Melbelor.ZAF.Analysis.UI
 
       #region Private Methods
 
-      private void AddSubjectToGrid(NZCCrdSCardiologySubject1 subject)
+      private void AddSubjectToGrid(NZCCrdSCardiologySubject subject)
       {
          int lnNewRowIndex = Grid.Rows.Add();
 
          // The subject's trial must be a video trial for this cast. Only the file name is
          // displayed.
-         Grid.Rows[lnNewRowIndex].Cells[m_strVideoFileColumnName].Value = Path.GetFileName(((NZCBaseSVideoTrialBase1)subject.Trial).VideoFilePath);
+         Grid.Rows[lnNewRowIndex].Cells[m_strVideoFileColumnName].Value = Path.GetFileName(((NZCBaseSVideoTrialBase)subject.Trial).VideoFilePath);
          Grid.Rows[lnNewRowIndex].Cells[m_strSubjectColumnName].Value = subject.Name;
 
 			foreach (string lstrColumName in m_lstIVColumnNames)
 			{
-				NZCVlstSVariable1 lvarVariable = (NZCVlstSVariable1)Grid.Columns[lstrColumName].Tag;
+				NZCVlstSVariable lvarVariable = (NZCVlstSVariable)Grid.Columns[lstrColumName].Tag;
 				Grid.Rows[lnNewRowIndex].Cells[lstrColumName].Value = subject.GetVariableValue(lvarVariable.ID);
 			}
 

@@ -67,7 +67,7 @@ namespace Melbelor.ZAF.Analysis.UI
 			base.AddTextBoxColumn(NZCTxtStrings.Subject, m_strSubjectColumnName, true, true);
 			m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, string>(0, lnCurrentColumn++, 2, 1, NZCTxtStrings.Subject));
 
-			foreach (NZCVlstSVariable1 lcurVariable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.Independent, MeasurementType.Flow))
+			foreach (NZCVlstSVariable lcurVariable in Experiment.GetVariablesSelectedForMeasurementType(VariableType.Independent, MeasurementType.Flow))
 			{
 				string lstrVariableColumnName = lcurVariable.Name + "Column";
 				m_lstIVColumnNames.Add(lstrVariableColumnName);
@@ -98,8 +98,8 @@ namespace Melbelor.ZAF.Analysis.UI
          int lnNumberOfTrials;
          // Every subject returned for the flow measurement must be a flow subject, or the cast
          // throws while the loop enumerates.
-         IEnumerable<NZCFlwSFlowSubject1> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Flow, out lnNumberOfTrials).Cast<NZCFlwSFlowSubject1>();
-         foreach (NZCFlwSFlowSubject1 lcurSubject in lenmrSubjects)
+         IEnumerable<NZCFlwSFlowSubject> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Flow, out lnNumberOfTrials).Cast<NZCFlwSFlowSubject>();
+         foreach (NZCFlwSFlowSubject lcurSubject in lenmrSubjects)
          {
             AddSubjectToGrid(lcurSubject);
          }
@@ -111,18 +111,18 @@ namespace Melbelor.ZAF.Analysis.UI
 
 		   #region Private Methods
 
-		   private void AddSubjectToGrid(NZCFlwSFlowSubject1 subject)
+		   private void AddSubjectToGrid(NZCFlwSFlowSubject subject)
       {
          int lnNewRowIndex = Grid.Rows.Add();
 
          // The subject's trial must be a video trial for this cast. Only the file name is
          // displayed.
-         Grid.Rows[lnNewRowIndex].Cells[m_strVideoFileColumnName].Value = Path.GetFileName(((NZCBaseSVideoTrialBase1)subject.Trial).VideoFilePath);
+         Grid.Rows[lnNewRowIndex].Cells[m_strVideoFileColumnName].Value = Path.GetFileName(((NZCBaseSVideoTrialBase)subject.Trial).VideoFilePath);
          Grid.Rows[lnNewRowIndex].Cells[m_strSubjectColumnName].Value = subject.Name;
 
 			foreach (string lstrColumName in m_lstIVColumnNames)
 			{
-				NZCVlstSVariable1 lvarVariable = (NZCVlstSVariable1)Grid.Columns[lstrColumName].Tag;
+				NZCVlstSVariable lvarVariable = (NZCVlstSVariable)Grid.Columns[lstrColumName].Tag;
 				Grid.Rows[lnNewRowIndex].Cells[lstrColumName].Value = subject.GetVariableValue(lvarVariable.ID);
 			}
 

@@ -84,16 +84,16 @@ namespace Melbelor.ZAF.Analysis.UI
 
             // Frequency columns come before qualification columns, and m_lstVariableColumnNames
             // keeps that same order for filling rows.
-            IList<NZCVlstSVariable1> listFrequencyVariables = this.Experiment.GetVariablesSelectedForMeasurementType(VariableType.Frequency,
+            IList<NZCVlstSVariable> listFrequencyVariables = this.Experiment.GetVariablesSelectedForMeasurementType(VariableType.Frequency,
                 MeasurementType.Morphology);
-            foreach (NZCVlstSVariable1 frequencyVariable in listFrequencyVariables)
+            foreach (NZCVlstSVariable frequencyVariable in listFrequencyVariables)
             {
                 this.CreateColumnForVariable(frequencyVariable, ref iColumnIndex);
             }
 
-            IList<NZCVlstSVariable1> listQualificationVariables = this.Experiment.GetVariablesSelectedForMeasurementType(VariableType.Qualification,
+            IList<NZCVlstSVariable> listQualificationVariables = this.Experiment.GetVariablesSelectedForMeasurementType(VariableType.Qualification,
                 MeasurementType.Morphology);
-            foreach (NZCVlstSVariable1 qualificationVariable in listQualificationVariables)
+            foreach (NZCVlstSVariable qualificationVariable in listQualificationVariables)
             {
                 this.CreateColumnForVariable(qualificationVariable, ref iColumnIndex);
             }
@@ -115,8 +115,8 @@ namespace Melbelor.ZAF.Analysis.UI
             Int32 iSubjectIndex = 0;
             // iSubjectIndex is an out argument that receives the subject count; its value is not used
             // afterwards here.
-            List<NZCMrphSMorphologySubject1> listMorphologySubjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Morphology, out iSubjectIndex).Cast<NZCMrphSMorphologySubject1>().ToList();
-            foreach (NZCMrphSMorphologySubject1 morphologySubject in listMorphologySubjects)
+            List<NZCMrphSMorphologySubject> listMorphologySubjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Morphology, out iSubjectIndex).Cast<NZCMrphSMorphologySubject>().ToList();
+            foreach (NZCMrphSMorphologySubject morphologySubject in listMorphologySubjects)
             {
                 this.AddSubjectToGrid(morphologySubject);
             }
@@ -131,7 +131,7 @@ namespace Melbelor.ZAF.Analysis.UI
         /// </summary>
         /// <param name="variable">Variable to create the column for.</param>
         /// <param name="iColumnIndex">Current column index.</param>
-        private void CreateColumnForVariable(NZCVlstSVariable1 variable, ref Int32 iColumnIndex)
+        private void CreateColumnForVariable(NZCVlstSVariable variable, ref Int32 iColumnIndex)
         {
             // The column name is built from the variable ID, for example ID 7 gives "7Column"; two
             // variables with the same ID would clash on one name.
@@ -166,7 +166,7 @@ namespace Melbelor.ZAF.Analysis.UI
         /// Adds a subject to the grid.
         /// </summary>
         /// <param name="subject">Source subject.</param>
-        private void AddSubjectToGrid(NZCMrphSMorphologySubject1 subject)
+        private void AddSubjectToGrid(NZCMrphSMorphologySubject subject)
         {
             Int32 iRowIndex = this.Grid.Rows.Add();
 
@@ -180,7 +180,7 @@ namespace Melbelor.ZAF.Analysis.UI
             foreach (String strVariableColumnName in m_lstVariableColumnNames)
             {
                 // Relies on CreateColumnForVariable having stored the variable in the column Tag.
-                NZCVlstSVariable1 variable = (NZCVlstSVariable1)this.Grid.Columns[strVariableColumnName].Tag;
+                NZCVlstSVariable variable = (NZCVlstSVariable)this.Grid.Columns[strVariableColumnName].Tag;
                 String strVariableValue = subject.GetVariableValue(variable.ID);
 
                 // The undefined text is passed through as is, since parsing it as a number would

@@ -44,7 +44,7 @@ namespace Melbelor.ZAF.Analysis.UI
 	    private const int m_iChartcontrolHeight = 200;
 
         private bool m_bDrawActivityBurstsForMeasurement;
-	    private NZCActSActivityMeasurement1 m_measurement;
+	    private NZCActSActivityMeasurement m_measurement;
 		private ContextMenuStrip m_contextMenu;
 		private Point m_ptContextMenuOpened;
 		#endregion // Attributes
@@ -80,7 +80,7 @@ namespace Melbelor.ZAF.Analysis.UI
                 {
                     // Each row's Tag holds its measurement, set when the row is filled;
                     // continuation rows of a subject also carry a Tag.
-                    NZCActSActivityMeasurement1 measurement = (NZCActSActivityMeasurement1)(Grid.Rows[e.RowIndex].Tag);
+                    NZCActSActivityMeasurement measurement = (NZCActSActivityMeasurement)(Grid.Rows[e.RowIndex].Tag);
 
                     NZCAnaUIDlgActivityMeasurementDetail dlgActivityMeasurementDetails =
                         new NZCAnaUIDlgActivityMeasurementDetail(MainInterface, measurement);
@@ -150,13 +150,13 @@ namespace Melbelor.ZAF.Analysis.UI
 			Grid.Rows.Clear();
 			int nrOfUnselectedSubjects;
 
-            List<NZCActSActivitySubject1> subjectList =
+            List<NZCActSActivitySubject> subjectList =
                 Experiment.GetDataSelectedSubjects(MeasurementType.Activity, out nrOfUnselectedSubjects)
-                        .Cast<NZCActSActivitySubject1>()
-                        .ToList<NZCActSActivitySubject1>();
+                        .Cast<NZCActSActivitySubject>()
+                        .ToList<NZCActSActivitySubject>();
 
 			// Load if needed
-            foreach (NZCActSActivitySubject1 subject in subjectList)
+            foreach (NZCActSActivitySubject subject in subjectList)
 			{
                 // Measurement data is loaded lazily, only for selected subjects that have not been
                 // loaded yet, before their plots are generated.
@@ -174,7 +174,7 @@ namespace Melbelor.ZAF.Analysis.UI
         /// sit in the first row and span all of the subject's rows. A subject with no acquired
         /// measurement still gets one row with only names filled in.
         /// </summary>
-        private void AddSubjectToGrid(NZCActSActivitySubject1 subject)
+        private void AddSubjectToGrid(NZCActSActivitySubject subject)
         {
 			int iGridIndex = Grid.Rows.Add();
 			NZCBaseUISpannedDataGridViewTextBoxCell cellVideoFileName =
@@ -188,7 +188,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
 			int nRows = 1;
 			bool firstMeasurement = true;
-			foreach(NZCActSActivityMeasurement1 measurement in subject.Measurements)
+			foreach(NZCActSActivityMeasurement measurement in subject.Measurements)
 			{
 				if (measurement.AcquisitionStatus == MeasurementAcquisitionStatus.Acquired)
 				{
@@ -264,7 +264,7 @@ namespace Melbelor.ZAF.Analysis.UI
         /// Renders one measurement's activity plot into a bitmap using the single shared chart
         /// control, reconfiguring its axes, values and threshold lines on every call.
         /// </summary>
-        private Bitmap GenerateActivityPlotBitmap(NZCActSActivityMeasurement1 measurement)
+        private Bitmap GenerateActivityPlotBitmap(NZCActSActivityMeasurement measurement)
         {
             SetupChartControl(string.Empty, NZCTxtStrings.ActivityPlotXAxisTitle, NZCTxtStrings.ActivityPlotYAxisTitle);
 

@@ -130,7 +130,7 @@ namespace Melbelor.ZAF.Analysis.UI
                     e.ColumnIndex == this.Grid.Columns[m_strPowerSpectrumPlotColumnName].Index)
                 {
                     // Each row Tag holds the measurement set in AddSubjectToGrid.
-                    NZCCrdSCardiologyMeasurement1 measurement = (NZCCrdSCardiologyMeasurement1)this.Grid.Rows[e.RowIndex].Tag;
+                    NZCCrdSCardiologyMeasurement measurement = (NZCCrdSCardiologyMeasurement)this.Grid.Rows[e.RowIndex].Tag;
 
                     NZCAnaUIDlgCardiologyMeasurementDetail measurementDetailDialog = new NZCAnaUIDlgCardiologyMeasurementDetail(this.MainInterface,
                         measurement);
@@ -184,8 +184,8 @@ namespace Melbelor.ZAF.Analysis.UI
             this.Grid.Rows.Clear();
 
             Int32 iSubjectIndex = 0;
-            List<NZCCrdSCardiologySubject1> listCardiologySubjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Cardiology, out iSubjectIndex).Cast<NZCCrdSCardiologySubject1>().ToList();
-            foreach (NZCCrdSCardiologySubject1 cardiologySubject in listCardiologySubjects)
+            List<NZCCrdSCardiologySubject> listCardiologySubjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Cardiology, out iSubjectIndex).Cast<NZCCrdSCardiologySubject>().ToList();
+            foreach (NZCCrdSCardiologySubject cardiologySubject in listCardiologySubjects)
             {
                 // Make sure that the trial's measurement data is loaded
                 if (!cardiologySubject.Trial.IsMeasurementDataLoaded)
@@ -205,7 +205,7 @@ namespace Melbelor.ZAF.Analysis.UI
         /// Adds a subject to the grid.
         /// </summary>
         /// <param name="subject">Source subject.</param>
-        private void AddSubjectToGrid(NZCCrdSCardiologySubject1 subject)
+        private void AddSubjectToGrid(NZCCrdSCardiologySubject subject)
         {
             // Add a row
             Int32 iRowIndex = this.Grid.Rows.Add();
@@ -220,7 +220,7 @@ namespace Melbelor.ZAF.Analysis.UI
             // still keeps its one row, with empty image cells.
             Int32 iSpan = 1;
             Boolean bFirstRow = true;
-            foreach (NZCCrdSCardiologyMeasurement1 measurement in subject.Measurements)
+            foreach (NZCCrdSCardiologyMeasurement measurement in subject.Measurements)
             {
                 // Only acquired measurements get a row; the others are skipped and add nothing to
                 // the span.
@@ -325,7 +325,7 @@ namespace Melbelor.ZAF.Analysis.UI
         /// </summary>
         /// <param name="measurement">The measurement.</param>
         /// <returns>The activity plot bitmap.</returns>
-        private Bitmap GenerateActivityPlotBitmap(NZCCrdSCardiologyMeasurement1 measurement)
+        private Bitmap GenerateActivityPlotBitmap(NZCCrdSCardiologyMeasurement measurement)
         {
             // The title is left empty, so the header label shows nothing on these bitmaps.
             this.SetupChartControl(String.Empty, NZCTxtStrings.ActivityPlotXAxisTitle, NZCTxtStrings.ActivityPlotYAxisTitle);
@@ -370,7 +370,7 @@ namespace Melbelor.ZAF.Analysis.UI
         /// </summary>
         /// <param name="measurement">The measurement.</param>
         /// <returns>The power spectrum plot bimap.</returns>
-        private Bitmap GeneratePowerSpectrumPlotBitmap(NZCCrdSCardiologyMeasurement1 measurement)
+        private Bitmap GeneratePowerSpectrumPlotBitmap(NZCCrdSCardiologyMeasurement measurement)
         {
             this.SetupChartControl(String.Empty, NZCTxtStrings.PowerSpectrumPlotXAxisTitle, NZCTxtStrings.PowerSpectrumPlotYAxisTitle);
 

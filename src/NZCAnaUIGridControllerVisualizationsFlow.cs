@@ -157,9 +157,9 @@ namespace Melbelor.ZAF.Analysis.UI
 			int iDummy = 0;
 			// The out value is not used. Every subject returned for the flow measurement must be
 			// a flow subject, or the cast throws while the loop enumerates.
-			IEnumerable<NZCFlwSFlowSubject1> subjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Flow, out iDummy)
-				.Cast<NZCFlwSFlowSubject1>();
-			foreach (NZCFlwSFlowSubject1 subject in subjects)
+			IEnumerable<NZCFlwSFlowSubject> subjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Flow, out iDummy)
+				.Cast<NZCFlwSFlowSubject>();
+			foreach (NZCFlwSFlowSubject subject in subjects)
 			{
 				// Make sure to load the measurement data for the trial
 				if (subject.Trial.IsMeasurementDataLoaded == false)
@@ -183,7 +183,7 @@ namespace Melbelor.ZAF.Analysis.UI
 		/// Add the given subject to the grid
 		/// </summary>
 		/// <param name="subject">The subject to add</param>
-		private void AddSubjectToGrid(NZCFlwSFlowSubject1 subject)
+		private void AddSubjectToGrid(NZCFlwSFlowSubject subject)
 		{
 			// Add a grid row for this subject
 			int iRow = this.Grid.Rows.Add();

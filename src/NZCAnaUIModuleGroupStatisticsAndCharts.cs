@@ -221,7 +221,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
                 //create morphology chart controls
                 NZCVlstClVariableList variableList = Experiment.GetVariablesSelectedForMeasurementType( VariableType.DepVariable, MeasurementType.Morphology );
-                foreach( NZCVlstSVariable1 variable in variableList )
+                foreach( NZCVlstSVariable variable in variableList )
                 {
                     // Only variables with numeric values get a chart; variables of other value types
                     // still show in the grid but have no chart.
@@ -492,7 +492,7 @@ namespace Melbelor.ZAF.Analysis.UI
             {
                 //create morphology chart controls
                 NZCVlstClVariableList variableList = Experiment.GetVariablesSelectedForMeasurementType( VariableType.DepVariable, MeasurementType.Morphology );
-                foreach( NZCVlstSVariable1 variable in variableList )
+                foreach( NZCVlstSVariable variable in variableList )
                 {
                     // The comparison flag is checked before the value type, and only numeric
                     // variables qualify, as in the morphology tab.

@@ -164,7 +164,7 @@ namespace Melbelor.ZAF.Analysis.UI
                 // GetDataSelectedSubjects reports the subject count through this out argument, and
                 // that count, not the list, decides whether anything is exported.
                 int iSubjectCount = 0;
-                List<NZCBaseSSubjectBase1> lstSubjects = this.Experiment.GetDataSelectedSubjects(eMeasurementType, out iSubjectCount);
+                List<NZCBaseSSubjectBase> lstSubjects = this.Experiment.GetDataSelectedSubjects(eMeasurementType, out iSubjectCount);
                 // With no data-selected subjects, nothing is written and no message is shown, even
                 // though the user confirmed the settings dialog.
                 if (iSubjectCount>0 )
@@ -175,19 +175,19 @@ namespace Melbelor.ZAF.Analysis.UI
                         new Tuple<string, bool>(NZCTxtMessages.ExportingRawData, false)));
 
                     //Read measurement data.
-                    Dictionary<NZCBaseSVideoTrialBase1, List<NZCBaseSSubjectBase1>> dicTrials =
-                        new Dictionary<NZCBaseSVideoTrialBase1, List<NZCBaseSSubjectBase1>>();
-                    foreach (NZCBaseSSubjectBase1 objSubject in lstSubjects)
+                    Dictionary<NZCBaseSVideoTrialBase, List<NZCBaseSSubjectBase>> dicTrials =
+                        new Dictionary<NZCBaseSVideoTrialBase, List<NZCBaseSSubjectBase>>();
+                    foreach (NZCBaseSSubjectBase objSubject in lstSubjects)
                     {
                         // This is a direct cast, so every selected subject's Trial must derive
-                        // from NZCBaseSVideoTrialBase1 or an InvalidCastException ends the export.
-                        NZCBaseSVideoTrialBase1 trial = (NZCBaseSVideoTrialBase1) objSubject.Trial;
+                        // from NZCBaseSVideoTrialBase or an InvalidCastException ends the export.
+                        NZCBaseSVideoTrialBase trial = (NZCBaseSVideoTrialBase) objSubject.Trial;
                         // Subjects are grouped per trial, with the trial object as the dictionary
                         // key. Subjects that share a trial end up in one list, in the order they
                         // were returned.
                         if (!dicTrials.ContainsKey(trial))
                         {
-                            dicTrials[trial] = new List<NZCBaseSSubjectBase1>();
+                            dicTrials[trial] = new List<NZCBaseSSubjectBase>();
                         }
                         dicTrials[trial].Add(objSubject);
 

@@ -20,7 +20,7 @@ namespace Melbelor.ZAF.Analysis.UI
         /// <param name="measurement">The measurement to create a thumbnail for.</param>
         /// <param name="iOriginalImageWidth">Width of the original picture used to zoom the measurement.</param>
         /// <returns>The created bitmap (thumbnail).</returns>
-        public static Bitmap GenerateMeasurementThumbnail(NZCBaseSShapeMeasurementBase1 measurement, int iOriginalImageWidth)
+        public static Bitmap GenerateMeasurementThumbnail(NZCBaseSShapeMeasurementBase measurement, int iOriginalImageWidth)
         {            
             // This ratio maps shape coordinates from the original image onto the thumbnail; an 800
             // px original with a 200 px thumbnail gives 0.25. An original width of zero makes the

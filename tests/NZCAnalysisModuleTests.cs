@@ -224,10 +224,10 @@ namespace Melbelor.ZAF.Tests
                 // Grouping over the dose alone: one group per dose, and a single chart series.
                 NZCTestUI.WithDialog(groupSettings.PerformClick, (NZCAnaUIDlgGroupSettings dialog) =>
                 {
-                    NZCTestUI.Find<ComboBox>(dialog, "comboBox2").SelectedValue = NZCVlstSVariable1.IDNone;
+                    NZCTestUI.Find<ComboBox>(dialog, "comboBox2").SelectedValue = NZCVlstSVariable.IDNone;
                     NZCTestUI.Find<Button>(dialog, "okButton").PerformClick();
                 });
-                Assert.Equal(NZCVlstSVariable1.IDNone, window.Experiment.GroupIndependentVariableID2);
+                Assert.Equal(NZCVlstSVariable.IDNone, window.Experiment.GroupIndependentVariableID2);
                 Assert.Equal(4, activity.Rows.Count);
                 Assert.Equal("High", activity.Rows[3].Cells[0].Value);
                 NChartControl chartControl = (NChartControl)NZCTestUI.Find<TableLayoutPanel>(window, "activityTableLayoutPanel").Controls[0];

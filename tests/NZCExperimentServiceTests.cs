@@ -17,10 +17,10 @@ namespace Melbelor.ZAF.Tests
     /// </summary>
     public class NZCExperimentServiceTests
     {
-        private static NZCActSActivitySubject1 GetActivitySubject(NZCExpSExperiment experiment, string strName)
+        private static NZCActSActivitySubject GetActivitySubject(NZCExpSExperiment experiment, string strName)
         {
             int iCount;
-            return experiment.GetDataSelectedSubjects(MeasurementType.Activity, out iCount).Cast<NZCActSActivitySubject1>().Single(s => s.Name == strName);
+            return experiment.GetDataSelectedSubjects(MeasurementType.Activity, out iCount).Cast<NZCActSActivitySubject>().Single(s => s.Name == strName);
         }
 
         [Fact]
@@ -35,23 +35,23 @@ namespace Melbelor.ZAF.Tests
             Assert.Equal(new[] { "S1", "S2", "S3" }, experiment.GetDataSelectedSubjects(MeasurementType.Activity, out iCount).Select(s => s.Name));
             Assert.Equal(3, iCount);
 
-            NZCActSActivitySubject1 subject = GetActivitySubject(experiment, "S1");
+            NZCActSActivitySubject subject = GetActivitySubject(experiment, "S1");
             Assert.False(subject.Trial.IsMeasurementDataLoaded);
             // Over the two acquired measurements, 20 % and 40 % of their frames in bursts.
             Assert.Equal(2, subject.BurstActivityPercentage.NumberOfValues);
             Assert.Equal(30.0, subject.BurstActivityPercentage.Mean, 6);
             Assert.Equal(10.0, subject.BurstActivityPercentage.SEM, 6);
 
-            NZCFlwSFlowSubject1 flowSubject = (NZCFlwSFlowSubject1)experiment.GetDataSelectedSubjects(MeasurementType.Flow, out iCount).Single();
+            NZCFlwSFlowSubject flowSubject = (NZCFlwSFlowSubject)experiment.GetDataSelectedSubjects(MeasurementType.Flow, out iCount).Single();
             Assert.Equal(50.0, flowSubject.FlowActivityPercentage.Mean, 6);
         }
 
         [Fact]
         public void BurstsStartAboveTheOnsetThresholdAndLastWhileAtOrAboveTheOffsetThreshold()
         {
-            NZCActSActivitySubject1 subject = GetActivitySubject(NZCTestExperiment.Open(), "S1");
-            NZCActSActivityMeasurement1 m1 = (NZCActSActivityMeasurement1)subject.Measurements[0];
-            NZCActSActivityMeasurement1 m2 = (NZCActSActivityMeasurement1)subject.Measurements[1];
+            NZCActSActivitySubject subject = GetActivitySubject(NZCTestExperiment.Open(), "S1");
+            NZCActSActivityMeasurement m1 = (NZCActSActivityMeasurement)subject.Measurements[0];
+            NZCActSActivityMeasurement m2 = (NZCActSActivityMeasurement)subject.Measurements[1];
 
             // M1: 6 starts, 2 goes on, 1.9 ends it; the 5 later on is not above the onset.
             Assert.Equal(new[] { Tuple.Create(1L, 2L) }, m1.Bursts);
@@ -62,7 +62,7 @@ namespace Melbelor.ZAF.Tests
         [Fact]
         public void ActivityParametersComeFromTheBurstsFramesAndFrameRate()
         {
-            NZCActSActivityMeasurement1 m1 = (NZCActSActivityMeasurement1)GetActivitySubject(NZCTestExperiment.Open(), "S1").Measurements[0];
+            NZCActSActivityMeasurement m1 = (NZCActSActivityMeasurement)GetActivitySubject(NZCTestExperiment.Open(), "S1").Measurements[0];
 
             // 2 of 10 frames at 10 frames per second, in one burst.
             double[] adExpected = { 20.0, 80.0, 0.2, 0.2, 0.8, 1.0, 60.0 };
@@ -70,7 +70,7 @@ namespace Melbelor.ZAF.Tests
             {
                 Assert.Equal(adExpected[i], m1.GetParameter(i), 6);
             }
-            NZCActSActivityMeasurement1 m2 = (NZCActSActivityMeasurement1)GetActivitySubject(NZCTestExperiment.Open(), "S2").Measurements[0];
+            NZCActSActivityMeasurement m2 = (NZCActSActivityMeasurement)GetActivitySubject(NZCTestExperiment.Open(), "S2").Measurements[0];
             Assert.Equal(0.0, m2.GetParameter(3));
         }
 
@@ -78,8 +78,8 @@ namespace Melbelor.ZAF.Tests
         public void BeatsComeFromTheHighestPowerAboveZeroHertz()
         {
             int iCount;
-            NZCCrdSCardiologySubject1 subject = (NZCCrdSCardiologySubject1)NZCTestExperiment.Open().GetDataSelectedSubjects(MeasurementType.Cardiology, out iCount).Single();
-            NZCCrdSCardiologyMeasurement1 measurement = (NZCCrdSCardiologyMeasurement1)subject.Measurements[0];
+            NZCCrdSCardiologySubject subject = (NZCCrdSCardiologySubject)NZCTestExperiment.Open().GetDataSelectedSubjects(MeasurementType.Cardiology, out iCount).Single();
+            NZCCrdSCardiologyMeasurement measurement = (NZCCrdSCardiologyMeasurement)subject.Measurements[0];
 
             // The values beat at 2 Hz around a mean of 10, whose power sits at 0 Hz.
             Assert.Equal(2.0, measurement.BPS, 6);

@@ -43,7 +43,7 @@ namespace Melbelor.ZAF.Tests
         public void WithoutASecondVariableTheGroupsHaveTheNoneValue()
         {
             NZCExpSExperiment experiment = NZCTestExperiment.Open();
-            experiment.SetGroupIndependentVariables(1, NZCVlstSVariable1.IDNone);
+            experiment.SetGroupIndependentVariables(1, NZCVlstSVariable.IDNone);
 
             Assert.Empty(experiment.GroupIndependentVariableValuesID2);
             Assert.Equal(new[] { Tuple.Create("WT", NZCTxtStrings.ValueNone), Tuple.Create("MUT", NZCTxtStrings.ValueNone) },
@@ -136,10 +136,10 @@ namespace Melbelor.ZAF.Tests
         {
             NZCExpSExperiment experiment = NZCTestExperiment.Open();
             int iCount;
-            List<NZCBaseSSubjectBase1> lstSubjects = experiment.GetDataSelectedSubjects(MeasurementType.Activity, out iCount).Take(1).ToList();
-            NZCBaseSVideoTrialBase1 trial = (NZCBaseSVideoTrialBase1)lstSubjects[0].Trial;
+            List<NZCBaseSSubjectBase> lstSubjects = experiment.GetDataSelectedSubjects(MeasurementType.Activity, out iCount).Take(1).ToList();
+            NZCBaseSVideoTrialBase trial = (NZCBaseSVideoTrialBase)lstSubjects[0].Trial;
             trial.LoadMeasurementData(experiment.GetTrialMeasurementDataFolder(MeasurementType.Activity));
-            Dictionary<NZCBaseSVideoTrialBase1, List<NZCBaseSSubjectBase1>> dicTrials = new Dictionary<NZCBaseSVideoTrialBase1, List<NZCBaseSSubjectBase1>> { { trial, lstSubjects } };
+            Dictionary<NZCBaseSVideoTrialBase, List<NZCBaseSSubjectBase>> dicTrials = new Dictionary<NZCBaseSVideoTrialBase, List<NZCBaseSSubjectBase>> { { trial, lstSubjects } };
             string strFile = Path.GetTempFileName();
 
             NZCEpoSRawDataExporter exporter = new NZCEpoSRawDataExporter(ExportFormat.TXT, "\t");

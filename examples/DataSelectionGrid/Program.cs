@@ -49,8 +49,8 @@ namespace Melbelor.ZAF.Examples.DataSelectionGrid
             foreach (MeasurementType eMeasurementType in Enum.GetValues(typeof(MeasurementType)))
             {
                 int iNumberOfSubjects;
-                List<NZCBaseSSubjectBase1> lstSubjects = experiment.GetDataSelectedSubjects(eMeasurementType, out iNumberOfSubjects);
-                foreach (NZCBaseSSubjectBase1 subject in lstSubjects)
+                List<NZCBaseSSubjectBase> lstSubjects = experiment.GetDataSelectedSubjects(eMeasurementType, out iNumberOfSubjects);
+                foreach (NZCBaseSSubjectBase subject in lstSubjects)
                 {
                     dataGridView.Rows.Add(eMeasurementType.ToString(), subject.Trial.Name, subject.Name);
                 }

@@ -31,7 +31,7 @@ namespace Melbelor.ZAF.Activity.UI
 
 		#region Attributes
 
-		private NZCActSActivityMeasurement1 m_measurement;
+		private NZCActSActivityMeasurement m_measurement;
 
 		#endregion // Attributes
 
@@ -52,7 +52,7 @@ namespace Melbelor.ZAF.Activity.UI
 		/// <summary>
 		/// The measurement whose bursts are shaded and whose start frame is X index 0.
 		/// </summary>
-		public void SetMeasurement(NZCActSActivityMeasurement1 measurement)
+		public void SetMeasurement(NZCActSActivityMeasurement measurement)
 		{
 			m_measurement = measurement;
 			Measurement = measurement;

@@ -21,20 +21,20 @@ namespace Melbelor.ZAF.Analysis.Service
         private readonly Dictionary<long, NZCBaseSSimpleStatistics> m_dicStatistics = new Dictionary<long, NZCBaseSSimpleStatistics>();
         private readonly Dictionary<long, NZCBaseSFrequencyStatistics> m_dicFrequencyStatistics = new Dictionary<long, NZCBaseSFrequencyStatistics>();
 
-        public NZCAnaSGroupStatistics(List<NZCBaseSSubjectBase1> lstSubjects, IEnumerable<NZCVlstSVariable1> morphologyVariables)
+        public NZCAnaSGroupStatistics(List<NZCBaseSSubjectBase> lstSubjects, IEnumerable<NZCVlstSVariable> morphologyVariables)
         {
-            List<NZCActSActivitySubject1> lstActivity = lstSubjects.OfType<NZCActSActivitySubject1>().ToList();
-            for (int i = 0; i < NZCActSActivityMeasurement1.NumberOfParameters; i++)
+            List<NZCActSActivitySubject> lstActivity = lstSubjects.OfType<NZCActSActivitySubject>().ToList();
+            for (int i = 0; i < NZCActSActivityMeasurement.NumberOfParameters; i++)
             {
                 m_dicStatistics[i] = OverMeans(lstActivity.Select(s => s.GetStatistics(i)));
             }
-            List<NZCCrdSCardiologySubject1> lstCardiology = lstSubjects.OfType<NZCCrdSCardiologySubject1>().ToList();
+            List<NZCCrdSCardiologySubject> lstCardiology = lstSubjects.OfType<NZCCrdSCardiologySubject>().ToList();
             m_dicStatistics[7] = OverMeans(lstCardiology.Select(s => s.BPS));
             m_dicStatistics[8] = OverMeans(lstCardiology.Select(s => s.BPM));
-            m_dicStatistics[9] = OverMeans(lstSubjects.OfType<NZCFlwSFlowSubject1>().Select(s => s.FlowActivityPercentage));
+            m_dicStatistics[9] = OverMeans(lstSubjects.OfType<NZCFlwSFlowSubject>().Select(s => s.FlowActivityPercentage));
 
-            List<NZCMrphSMorphologySubject1> lstMorphology = lstSubjects.OfType<NZCMrphSMorphologySubject1>().ToList();
-            foreach (NZCVlstSVariable1 variable in morphologyVariables)
+            List<NZCMrphSMorphologySubject> lstMorphology = lstSubjects.OfType<NZCMrphSMorphologySubject>().ToList();
+            foreach (NZCVlstSVariable variable in morphologyVariables)
             {
                 if (variable.ValueType == VariableValueType.Value)
                 {
@@ -76,7 +76,7 @@ namespace Melbelor.ZAF.Analysis.Service
         /// A subject's value of a morphology variable, or null when it is undefined; area and
         /// length are undefined when the trial's calibration is not valid.
         /// </summary>
-        private static double? GetMorphologyValue(NZCMrphSMorphologySubject1 subject, NZCVlstSVariable1 variable)
+        private static double? GetMorphologyValue(NZCMrphSMorphologySubject subject, NZCVlstSVariable variable)
         {
             bool bNeedsCalibration = variable.Tag != null && (MorphologyVariableType)variable.Tag != MorphologyVariableType.Frequency;
             if (bNeedsCalibration && (subject.Trial.CalibrationProfile == null || !subject.Trial.CalibrationProfile.IsValid))

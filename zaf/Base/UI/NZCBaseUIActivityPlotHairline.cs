@@ -34,7 +34,7 @@ namespace Melbelor.ZAF.Base.UI
 
 		private NChartControl m_chartControl;
 		private NZCBaseSVideoFileSource m_videoFileSource;
-		private NZCBaseSVideoMeasurementBase1 m_measurement;
+		private NZCBaseSVideoMeasurementBase m_measurement;
 
 		#endregion // Attributes
 
@@ -51,7 +51,7 @@ namespace Melbelor.ZAF.Base.UI
 		/// <summary>
 		/// The measurement whose start frame is X index 0; null draws no line.
 		/// </summary>
-		protected NZCBaseSVideoMeasurementBase1 Measurement
+		protected NZCBaseSVideoMeasurementBase Measurement
 		{
 			get { return m_measurement; }
 			set { m_measurement = value; }
@@ -65,7 +65,7 @@ namespace Melbelor.ZAF.Base.UI
 		/// Follows the video's frame changes until the chart control is disposed.
 		/// </summary>
 		public NZCBaseUIActivityPlotHairline(NChartControl chartControl, NZCBaseSVideoFileSource videoFileSource,
-			NZCBaseSVideoMeasurementBase1 measurement)
+			NZCBaseSVideoMeasurementBase measurement)
 		{
 			m_chartControl = chartControl;
 			m_videoFileSource = videoFileSource;

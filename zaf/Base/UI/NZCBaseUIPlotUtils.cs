@@ -77,7 +77,7 @@ namespace Melbelor.ZAF.Base.UI
 		/// frame's time stamp as X label. When the measurement starts at frame 0 the first value is
 		/// a gap, while its label is still added so labels and values stay index-aligned.
 		/// </summary>
-		public static void FillActivityPlot(NChartControl chartControl, NZCBaseSVideoMeasurementBase1 measurement, List<double> activityValues)
+		public static void FillActivityPlot(NChartControl chartControl, NZCBaseSVideoMeasurementBase measurement, List<double> activityValues)
 		{
 			NChart chart = chartControl.Charts[0];
 			NLineSeries lineSeries = GetLineSeries(chart);
@@ -89,7 +89,7 @@ namespace Melbelor.ZAF.Base.UI
 			xScale.LabelGenerationMode = LabelGenerationMode.Custom;
 			xScale.Labels.Clear();
 
-			double dFrameRate = ((NZCBaseSVideoTrialBase1)measurement.Subject.Trial).VideoFrameRate;
+			double dFrameRate = ((NZCBaseSVideoTrialBase)measurement.Subject.Trial).VideoFrameRate;
 			for (int iValueIndex = 0; iValueIndex < activityValues.Count; iValueIndex++)
 			{
 				xScale.Labels.Add(NZCBaseUIUtils.ConvertFrameNumberToTimeStampString(measurement.StartFrame + iValueIndex, dFrameRate));

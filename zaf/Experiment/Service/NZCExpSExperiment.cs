@@ -37,10 +37,10 @@ namespace Melbelor.ZAF.Experiment.Service
 
         private readonly NZCBaseSEventMediator m_eventMediator;
         private readonly List<MeasurementType> m_lstMeasurementTypes = new List<MeasurementType>();
-        private readonly List<NZCVlstSVariable1> m_lstVariables = new List<NZCVlstSVariable1>();
-        private readonly List<NZCBaseSTrialBase1> m_lstTrials = new List<NZCBaseSTrialBase1>();
+        private readonly List<NZCVlstSVariable> m_lstVariables = new List<NZCVlstSVariable>();
+        private readonly List<NZCBaseSTrialBase> m_lstTrials = new List<NZCBaseSTrialBase>();
         private readonly HashSet<long> m_setParametersShownInComparison = new HashSet<long>();
-        private readonly NZCVlstSVariable1 m_variableNone;
+        private readonly NZCVlstSVariable m_variableNone;
         private Dictionary<Tuple<string, string>, NZCAnaSGroupStatistics> m_dicGroupStatistics;
         private bool m_bGroupStatisticsDirty = true;
 
@@ -53,7 +53,7 @@ namespace Melbelor.ZAF.Experiment.Service
             FilePath = Path.GetFullPath(strFilePath);
             m_eventMediator = eventMediator;
             ActivitySettings = new NZCActSActivitySettings();
-            m_variableNone = new NZCVlstSVariable1(NZCVlstSVariable1.IDNone, NZCTxtStrings.ValueNone,
+            m_variableNone = new NZCVlstSVariable(NZCVlstSVariable.IDNone, NZCTxtStrings.ValueNone,
                 VariableType.Independent, VariableValueType.PredefinedValue, VariableScope.TrackVariable);
         }
 
@@ -99,7 +99,7 @@ namespace Melbelor.ZAF.Experiment.Service
         /// The trial whose video is shown: the first video trial when the experiment is opened,
         /// or null when it has none.
         /// </summary>
-        public NZCBaseSVideoTrialBase1 ActiveTrial { get; private set; }
+        public NZCBaseSVideoTrialBase ActiveTrial { get; private set; }
 
         public long GroupIndependentVariableID1 { get; private set; }
 
@@ -158,16 +158,16 @@ namespace Melbelor.ZAF.Experiment.Service
         /// <summary>
         /// The variable with the given ID; IDNone gives the none variable, an unknown ID null.
         /// </summary>
-        public NZCVlstSVariable1 GetVariable(long lID)
+        public NZCVlstSVariable GetVariable(long lID)
         {
-            if (lID == NZCVlstSVariable1.IDNone)
+            if (lID == NZCVlstSVariable.IDNone)
             {
                 return m_variableNone;
             }
             return m_lstVariables.FirstOrDefault(v => v.ID == lID);
         }
 
-        public ReadOnlyCollection<NZCVlstSVariable1> GetVariablesOfType(VariableType eType)
+        public ReadOnlyCollection<NZCVlstSVariable> GetVariablesOfType(VariableType eType)
         {
             return m_lstVariables.Where(v => IsOfType(v, eType)).ToList().AsReadOnly();
         }
@@ -181,7 +181,7 @@ namespace Melbelor.ZAF.Experiment.Service
                 v.SelectedMeasurementTypes.Contains(eMeasurementType)));
         }
 
-        private static bool IsOfType(NZCVlstSVariable1 variable, VariableType eType)
+        private static bool IsOfType(NZCVlstSVariable variable, VariableType eType)
         {
             if (eType == VariableType.DepVariable)
             {
@@ -198,12 +198,12 @@ namespace Melbelor.ZAF.Experiment.Service
         /// The subjects of the trials of a measurement type, when the active data selection
         /// profile selects it; iNumberOfSubjects is the number returned.
         /// </summary>
-        public List<NZCBaseSSubjectBase1> GetDataSelectedSubjects(MeasurementType eMeasurementType, out int iNumberOfSubjects)
+        public List<NZCBaseSSubjectBase> GetDataSelectedSubjects(MeasurementType eMeasurementType, out int iNumberOfSubjects)
         {
-            List<NZCBaseSSubjectBase1> lstSubjects = new List<NZCBaseSSubjectBase1>();
+            List<NZCBaseSSubjectBase> lstSubjects = new List<NZCBaseSSubjectBase>();
             if (IsMeasurementTypeSelected(eMeasurementType) && ActiveDataSelectionProfile.GetMeasurementIsSelected(eMeasurementType))
             {
-                foreach (NZCBaseSTrialBase1 trial in m_lstTrials.Where(t => GetMeasurementType(t) == eMeasurementType))
+                foreach (NZCBaseSTrialBase trial in m_lstTrials.Where(t => GetMeasurementType(t) == eMeasurementType))
                 {
                     lstSubjects.AddRange(trial.Subjects);
                 }
@@ -239,13 +239,13 @@ namespace Melbelor.ZAF.Experiment.Service
         /// <summary>
         /// Makes a trial the active one and sends ActiveTrialChanged, so its video is shown.
         /// </summary>
-        private void SelectActiveTrial(NZCBaseSVideoTrialBase1 trial)
+        private void SelectActiveTrial(NZCBaseSVideoTrialBase trial)
         {
             ActiveTrial = trial;
-            Send(ApplicationEvent.ActiveTrialChanged, new NZCBaseSEventHint<NZCBaseSVideoTrialBase1>(trial));
+            Send(ApplicationEvent.ActiveTrialChanged, new NZCBaseSEventHint<NZCBaseSVideoTrialBase>(trial));
         }
 
-        public static MeasurementType GetMeasurementType(NZCBaseSTrialBase1 trial)
+        public static MeasurementType GetMeasurementType(NZCBaseSTrialBase trial)
         {
             if (trial is NZCCrdSCardiologyTrial)
             {
@@ -307,8 +307,8 @@ namespace Melbelor.ZAF.Experiment.Service
 
         private List<string> GetGroupVariableValues(long lVariableID)
         {
-            NZCVlstSVariable1 variable = GetVariable(lVariableID);
-            if (lVariableID == NZCVlstSVariable1.IDNone || variable == null)
+            NZCVlstSVariable variable = GetVariable(lVariableID);
+            if (lVariableID == NZCVlstSVariable.IDNone || variable == null)
             {
                 return new List<string>();
             }
@@ -319,9 +319,9 @@ namespace Melbelor.ZAF.Experiment.Service
             return lstValues;
         }
 
-        private List<NZCBaseSSubjectBase1> GetAllDataSelectedSubjects()
+        private List<NZCBaseSSubjectBase> GetAllDataSelectedSubjects()
         {
-            List<NZCBaseSSubjectBase1> lstSubjects = new List<NZCBaseSSubjectBase1>();
+            List<NZCBaseSSubjectBase> lstSubjects = new List<NZCBaseSSubjectBase>();
             int iCount;
             foreach (MeasurementType eType in Enum.GetValues(typeof(MeasurementType)))
             {
@@ -348,14 +348,14 @@ namespace Melbelor.ZAF.Experiment.Service
             {
                 lstValues2.Add(NZCTxtStrings.ValueNone);
             }
-            List<NZCBaseSSubjectBase1> lstSubjects = GetAllDataSelectedSubjects();
-            List<NZCVlstSVariable1> lstMorphologyVariables = GetVariablesSelectedForMeasurementType(VariableType.DepVariable, MeasurementType.Morphology);
+            List<NZCBaseSSubjectBase> lstSubjects = GetAllDataSelectedSubjects();
+            List<NZCVlstSVariable> lstMorphologyVariables = GetVariablesSelectedForMeasurementType(VariableType.DepVariable, MeasurementType.Morphology);
             Dictionary<Tuple<string, string>, NZCAnaSGroupStatistics> dicGroups = new Dictionary<Tuple<string, string>, NZCAnaSGroupStatistics>();
             foreach (string strValue1 in lstValues1)
             {
                 foreach (string strValue2 in lstValues2)
                 {
-                    List<NZCBaseSSubjectBase1> lstGroupSubjects = lstSubjects.Where(s =>
+                    List<NZCBaseSSubjectBase> lstGroupSubjects = lstSubjects.Where(s =>
                         (!bHasVariable1 || s.GetVariableValue(GroupIndependentVariableID1) == strValue1) &&
                         (!bHasVariable2 || s.GetVariableValue(GroupIndependentVariableID2) == strValue2)).ToList();
                     dicGroups[Tuple.Create(strValue1, strValue2)] = new NZCAnaSGroupStatistics(lstGroupSubjects, lstMorphologyVariables);
@@ -382,10 +382,10 @@ namespace Melbelor.ZAF.Experiment.Service
         /// </summary>
         private void ComputeTrialStatistics()
         {
-            foreach (NZCBaseSVideoTrialBase1 trial in m_lstTrials.OfType<NZCBaseSVideoTrialBase1>())
+            foreach (NZCBaseSVideoTrialBase trial in m_lstTrials.OfType<NZCBaseSVideoTrialBase>())
             {
                 trial.LoadMeasurementData(GetTrialMeasurementDataFolder(GetMeasurementType(trial)));
-                foreach (NZCBaseSSubjectBase1 subject in trial.Subjects)
+                foreach (NZCBaseSSubjectBase subject in trial.Subjects)
                 {
                     subject.ComputeStatistics();
                 }
@@ -402,13 +402,13 @@ namespace Melbelor.ZAF.Experiment.Service
             ActiveDataSelectionProfile = new NZCExpSDataSelectionProfile(GetEnums<MeasurementType>(root, "DataSelection"));
             foreach (XElement element in root.Elements("Variable"))
             {
-                NZCVlstSVariable1 variable = new NZCVlstSVariable1(GetLong(element, "id"), GetAttribute(element, "name"),
+                NZCVlstSVariable variable = new NZCVlstSVariable(GetLong(element, "id"), GetAttribute(element, "name"),
                     GetEnum<VariableType>(element, "type"), GetEnum<VariableValueType>(element, "valueType"), VariableScope.TrackVariable);
                 if (element.Attribute("morphology") != null)
                 {
                     variable.Tag = GetEnum<MorphologyVariableType>(element, "morphology");
                 }
-                variable.PredefinedValues.AddRange(element.Elements("PredefinedValue").Select(v => new NZCVlstSPredefinedValue1(v.Value)));
+                variable.PredefinedValues.AddRange(element.Elements("PredefinedValue").Select(v => new NZCVlstSPredefinedValue(v.Value)));
                 variable.SelectedMeasurementTypes.AddRange(ParseEnums<MeasurementType>(GetAttribute(element, "measurementTypes")));
                 m_lstVariables.Add(variable);
             }
@@ -422,19 +422,19 @@ namespace Melbelor.ZAF.Experiment.Service
             {
                 m_lstTrials.Add(ReadTrial(element));
             }
-            ActiveTrial = m_lstTrials.OfType<NZCBaseSVideoTrialBase1>().FirstOrDefault();
+            ActiveTrial = m_lstTrials.OfType<NZCBaseSVideoTrialBase>().FirstOrDefault();
         }
 
         private static long GetOptionalVariableID(XElement element, string strName)
         {
-            return element.Attribute(strName) == null ? NZCVlstSVariable1.IDNone : GetLong(element, strName);
+            return element.Attribute(strName) == null ? NZCVlstSVariable.IDNone : GetLong(element, strName);
         }
 
-        private NZCBaseSTrialBase1 ReadTrial(XElement element)
+        private NZCBaseSTrialBase ReadTrial(XElement element)
         {
             MeasurementType eType = GetEnum<MeasurementType>(element, "type");
             string strFolder = Path.GetDirectoryName(FilePath);
-            NZCBaseSTrialBase1 trial;
+            NZCBaseSTrialBase trial;
             if (eType == MeasurementType.Morphology)
             {
                 NZCMphSMorphologyTrial trialMorphology = new NZCMphSMorphologyTrial();
@@ -445,8 +445,8 @@ namespace Melbelor.ZAF.Experiment.Service
             }
             else
             {
-                NZCBaseSVideoTrialBase1 trialVideo = eType == MeasurementType.Activity ? new NZCActSActivityTrial() :
-                    eType == MeasurementType.Cardiology ? (NZCBaseSVideoTrialBase1)new NZCCrdSCardiologyTrial() : new NZCFlwSFlowTrial();
+                NZCBaseSVideoTrialBase trialVideo = eType == MeasurementType.Activity ? new NZCActSActivityTrial() :
+                    eType == MeasurementType.Cardiology ? (NZCBaseSVideoTrialBase)new NZCCrdSCardiologyTrial() : new NZCFlwSFlowTrial();
                 trialVideo.VideoFilePath = Path.Combine(strFolder, GetAttribute(element, "video"));
                 trialVideo.VideoWidth = (int)GetLong(element, "width");
                 trialVideo.VideoHeight = (int)GetLong(element, "height");
@@ -457,9 +457,9 @@ namespace Melbelor.ZAF.Experiment.Service
             trial.Name = GetAttribute(element, "name");
             foreach (XElement elementSubject in element.Elements("Subject"))
             {
-                NZCBaseSSubjectBase1 subject = eType == MeasurementType.Activity ? new NZCActSActivitySubject1() :
-                    eType == MeasurementType.Cardiology ? new NZCCrdSCardiologySubject1() :
-                    eType == MeasurementType.Flow ? (NZCBaseSSubjectBase1)new NZCFlwSFlowSubject1() : new NZCMrphSMorphologySubject1();
+                NZCBaseSSubjectBase subject = eType == MeasurementType.Activity ? new NZCActSActivitySubject() :
+                    eType == MeasurementType.Cardiology ? new NZCCrdSCardiologySubject() :
+                    eType == MeasurementType.Flow ? (NZCBaseSSubjectBase)new NZCFlwSFlowSubject() : new NZCMrphSMorphologySubject();
                 subject.Name = GetAttribute(elementSubject, "name");
                 subject.Trial = trial;
                 foreach (XElement elementValue in elementSubject.Elements("Value"))
@@ -475,10 +475,10 @@ namespace Melbelor.ZAF.Experiment.Service
             return trial;
         }
 
-        private static NZCBaseSMeasurementBase1 ReadMeasurement(XElement element, MeasurementType eType, NZCBaseSSubjectBase1 subject)
+        private static NZCBaseSMeasurementBase ReadMeasurement(XElement element, MeasurementType eType, NZCBaseSSubjectBase subject)
         {
-            NZCBaseSShapeMeasurementBase1 measurement = eType == MeasurementType.Activity ? new NZCActSActivityMeasurement1() :
-                eType == MeasurementType.Cardiology ? (NZCBaseSShapeMeasurementBase1)new NZCCrdSCardiologyMeasurement1() : new NZCFlwSFlowMeasurement();
+            NZCBaseSShapeMeasurementBase measurement = eType == MeasurementType.Activity ? new NZCActSActivityMeasurement() :
+                eType == MeasurementType.Cardiology ? (NZCBaseSShapeMeasurementBase)new NZCCrdSCardiologyMeasurement() : new NZCFlwSFlowMeasurement();
             measurement.Name = GetAttribute(element, "name");
             measurement.Subject = subject;
             measurement.ShapeType = GetEnum<ShapeType>(element, "shape");

@@ -29,16 +29,16 @@ namespace Melbelor.ZAF.Export.Service
         /// Writes the measurement data of the given subjects, grouped by trial; the data must be
         /// loaded. NZResult.False when the file can't be written.
         /// </summary>
-        public NZResult Export(NZCExpSExperiment experiment, Dictionary<NZCBaseSVideoTrialBase1, List<NZCBaseSSubjectBase1>> dicTrials, string strFilePath)
+        public NZResult Export(NZCExpSExperiment experiment, Dictionary<NZCBaseSVideoTrialBase, List<NZCBaseSSubjectBase>> dicTrials, string strFilePath)
         {
             List<string> lstLines = new List<string>();
             lstLines.Add(string.Join(m_strFieldDelimiter, NZCTxtStrings.Trial, NZCTxtStrings.Subject, NZCTxtStrings.Measurement,
                 NZCTxtStrings.Frame, NZCTxtStrings.Activity));
-            foreach (KeyValuePair<NZCBaseSVideoTrialBase1, List<NZCBaseSSubjectBase1>> trial in dicTrials)
+            foreach (KeyValuePair<NZCBaseSVideoTrialBase, List<NZCBaseSSubjectBase>> trial in dicTrials)
             {
-                foreach (NZCBaseSSubjectBase1 subject in trial.Value)
+                foreach (NZCBaseSSubjectBase subject in trial.Value)
                 {
-                    foreach (NZCBaseSActivityMeasurementBase1 measurement in subject.Measurements
+                    foreach (NZCBaseSActivityMeasurementBase measurement in subject.Measurements
                         .Where(m => m.AcquisitionStatus == MeasurementAcquisitionStatus.Acquired))
                     {
                         for (int i = 0; i < measurement.ActivityValues.Count; i++)

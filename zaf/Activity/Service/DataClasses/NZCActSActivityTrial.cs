@@ -5,7 +5,7 @@ namespace Melbelor.ZAF.Activity.Service.DataClasses
     /// <summary>
     /// A video trial whose subjects have activity measurements.
     /// </summary>
-    public class NZCActSActivityTrial : NZCBaseSVideoTrialBase1
+    public class NZCActSActivityTrial : NZCBaseSVideoTrialBase
     {
     }
 }

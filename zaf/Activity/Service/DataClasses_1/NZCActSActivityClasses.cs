@@ -10,7 +10,7 @@ namespace Melbelor.ZAF.Activity.Service.DataClasses_1
     /// An activity measurement and its seven activity parameters, computed from its bursts when
     /// its activity values are set.
     /// </summary>
-    public class NZCActSActivityMeasurement1 : NZCBaseSActivityMeasurementBase1
+    public class NZCActSActivityMeasurement : NZCBaseSActivityMeasurementBase
     {
         /// <summary>
         /// The number of activity parameters, numbered 0 to 6 as the grids number them.
@@ -19,9 +19,9 @@ namespace Melbelor.ZAF.Activity.Service.DataClasses_1
 
         private readonly double[] m_adParameters = Enumerable.Repeat(double.NaN, NumberOfParameters).ToArray();
 
-        public new NZCActSActivitySubject1 Subject
+        public new NZCActSActivitySubject Subject
         {
-            get { return (NZCActSActivitySubject1)base.Subject; }
+            get { return (NZCActSActivitySubject)base.Subject; }
         }
 
         /// <summary>
@@ -36,9 +36,9 @@ namespace Melbelor.ZAF.Activity.Service.DataClasses_1
         public override void SetActivityValues(List<double> lstValues)
         {
             base.SetActivityValues(lstValues);
-            NZCActSActivitySettings settings = ((NZCBaseSVideoTrialBase1)base.Subject.Trial).ActivitySettings;
+            NZCActSActivitySettings settings = ((NZCBaseSVideoTrialBase)base.Subject.Trial).ActivitySettings;
             DetectBursts(settings.ActivityOnsetThreshold, settings.ActivityOffsetThreshold);
-            double dFrameRate = ((NZCBaseSVideoTrialBase1)base.Subject.Trial).VideoFrameRate;
+            double dFrameRate = ((NZCBaseSVideoTrialBase)base.Subject.Trial).VideoFrameRate;
             double dFrames = ActivityValues.Count;
             double dBurstFrames = GetBurstFrameCount();
             m_adParameters[0] = GetBurstActivityPercentage();
@@ -55,7 +55,7 @@ namespace Melbelor.ZAF.Activity.Service.DataClasses_1
     /// A subject with activity measurements, and the statistics of each activity parameter over
     /// its acquired measurements.
     /// </summary>
-    public class NZCActSActivitySubject1 : NZCBaseSSubjectBase1
+    public class NZCActSActivitySubject : NZCBaseSSubjectBase
     {
         private NZCBaseSSimpleStatistics[] m_aStatistics;
 
@@ -86,9 +86,9 @@ namespace Melbelor.ZAF.Activity.Service.DataClasses_1
         /// </summary>
         public override void ComputeStatistics()
         {
-            List<NZCActSActivityMeasurement1> lstAcquired = Measurements.Cast<NZCActSActivityMeasurement1>()
+            List<NZCActSActivityMeasurement> lstAcquired = Measurements.Cast<NZCActSActivityMeasurement>()
                 .Where(m => m.AcquisitionStatus == MeasurementAcquisitionStatus.Acquired).ToList();
-            m_aStatistics = new NZCBaseSSimpleStatistics[NZCActSActivityMeasurement1.NumberOfParameters];
+            m_aStatistics = new NZCBaseSSimpleStatistics[NZCActSActivityMeasurement.NumberOfParameters];
             for (int i = 0; i < m_aStatistics.Length; i++)
             {
                 m_aStatistics[i] = new NZCBaseSSimpleStatistics(lstAcquired.Select(m => m.GetParameter(i)));

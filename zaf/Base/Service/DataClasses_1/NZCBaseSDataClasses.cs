@@ -7,22 +7,22 @@ namespace Melbelor.ZAF.Base.Service.DataClasses_1
     /// <summary>
     /// A trial of an experiment: the subjects recorded in one video or image.
     /// </summary>
-    public abstract class NZCBaseSTrialBase1
+    public abstract class NZCBaseSTrialBase
     {
-        protected NZCBaseSTrialBase1()
+        protected NZCBaseSTrialBase()
         {
-            Subjects = new List<NZCBaseSSubjectBase1>();
+            Subjects = new List<NZCBaseSSubjectBase>();
         }
 
         public string Name { get; set; }
 
-        public List<NZCBaseSSubjectBase1> Subjects { get; private set; }
+        public List<NZCBaseSSubjectBase> Subjects { get; private set; }
     }
 
     /// <summary>
     /// A trial recorded on video.
     /// </summary>
-    public abstract class NZCBaseSVideoTrialBase1 : NZCBaseSTrialBase1
+    public abstract class NZCBaseSVideoTrialBase : NZCBaseSTrialBase
     {
         public string VideoFilePath { get; set; }
 
@@ -49,11 +49,11 @@ namespace Melbelor.ZAF.Base.Service.DataClasses_1
         public void LoadMeasurementData(string strFolder)
         {
             Dictionary<Tuple<string, string>, List<double>> dicValues = NZCBaseSMeasurementDataFile.Read(strFolder, Name);
-            foreach (NZCBaseSSubjectBase1 subject in Subjects)
+            foreach (NZCBaseSSubjectBase subject in Subjects)
             {
-                foreach (NZCBaseSMeasurementBase1 measurement in subject.Measurements)
+                foreach (NZCBaseSMeasurementBase measurement in subject.Measurements)
                 {
-                    NZCBaseSActivityMeasurementBase1 activityMeasurement = measurement as NZCBaseSActivityMeasurementBase1;
+                    NZCBaseSActivityMeasurementBase activityMeasurement = measurement as NZCBaseSActivityMeasurementBase;
                     List<double> lstValues;
                     if (activityMeasurement != null &&
                         dicValues.TryGetValue(Tuple.Create(subject.Name, measurement.Name), out lstValues))
@@ -70,9 +70,9 @@ namespace Melbelor.ZAF.Base.Service.DataClasses_1
         /// </summary>
         public void CloseMeasurementData()
         {
-            foreach (NZCBaseSSubjectBase1 subject in Subjects)
+            foreach (NZCBaseSSubjectBase subject in Subjects)
             {
-                foreach (NZCBaseSActivityMeasurementBase1 measurement in subject.Measurements)
+                foreach (NZCBaseSActivityMeasurementBase measurement in subject.Measurements)
                 {
                     measurement.ActivityValues.Clear();
                 }
@@ -84,20 +84,20 @@ namespace Melbelor.ZAF.Base.Service.DataClasses_1
     /// <summary>
     /// A subject (one larva or well) of a trial, with its variable values and measurements.
     /// </summary>
-    public abstract class NZCBaseSSubjectBase1
+    public abstract class NZCBaseSSubjectBase
     {
         private readonly Dictionary<long, string> m_dicVariableValues = new Dictionary<long, string>();
 
-        protected NZCBaseSSubjectBase1()
+        protected NZCBaseSSubjectBase()
         {
-            Measurements = new List<NZCBaseSMeasurementBase1>();
+            Measurements = new List<NZCBaseSMeasurementBase>();
         }
 
         public string Name { get; set; }
 
-        public NZCBaseSTrialBase1 Trial { get; set; }
+        public NZCBaseSTrialBase Trial { get; set; }
 
-        public List<NZCBaseSMeasurementBase1> Measurements { get; private set; }
+        public List<NZCBaseSMeasurementBase> Measurements { get; private set; }
 
         /// <summary>
         /// The subject's value of a variable as text, or the undefined text when it has none.
@@ -125,19 +125,19 @@ namespace Melbelor.ZAF.Base.Service.DataClasses_1
     /// <summary>
     /// A measurement of a subject.
     /// </summary>
-    public abstract class NZCBaseSMeasurementBase1
+    public abstract class NZCBaseSMeasurementBase
     {
         public string Name { get; set; }
 
         public MeasurementAcquisitionStatus AcquisitionStatus { get; set; }
 
-        public NZCBaseSSubjectBase1 Subject { get; set; }
+        public NZCBaseSSubjectBase Subject { get; set; }
     }
 
     /// <summary>
     /// A measurement over a range of video frames.
     /// </summary>
-    public abstract class NZCBaseSVideoMeasurementBase1 : NZCBaseSMeasurementBase1
+    public abstract class NZCBaseSVideoMeasurementBase : NZCBaseSMeasurementBase
     {
         public long StartFrame { get; set; }
 
@@ -147,14 +147,14 @@ namespace Melbelor.ZAF.Base.Service.DataClasses_1
     /// <summary>
     /// A video measurement inside a shape drawn on the video.
     /// </summary>
-    public abstract class NZCBaseSShapeMeasurementBase1 : NZCBaseSVideoMeasurementBase1
+    public abstract class NZCBaseSShapeMeasurementBase : NZCBaseSVideoMeasurementBase
     {
         /// <summary>
         /// Width of a thumbnail in pixels.
         /// </summary>
         public const int ThumbnailWidth = 160;
 
-        protected NZCBaseSShapeMeasurementBase1()
+        protected NZCBaseSShapeMeasurementBase()
         {
             ShapePoints = new List<Point>();
         }
@@ -173,7 +173,7 @@ namespace Melbelor.ZAF.Base.Service.DataClasses_1
         {
             get
             {
-                NZCBaseSVideoTrialBase1 trial = (NZCBaseSVideoTrialBase1)Subject.Trial;
+                NZCBaseSVideoTrialBase trial = (NZCBaseSVideoTrialBase)Subject.Trial;
                 int iHeight = Math.Max(1, (int)Math.Round((double)trial.VideoHeight * ThumbnailWidth / trial.VideoWidth));
                 using (Bitmap frame = VideoDecoding.NVideoDecoder.DecodeFrame(trial.VideoFilePath, StartFrame, trial.VideoWidth, trial.VideoHeight))
                 {
@@ -187,9 +187,9 @@ namespace Melbelor.ZAF.Base.Service.DataClasses_1
     /// A shape measurement with one activity value per frame, from StartFrame to StopFrame, and
     /// the bursts found in them.
     /// </summary>
-    public abstract class NZCBaseSActivityMeasurementBase1 : NZCBaseSShapeMeasurementBase1
+    public abstract class NZCBaseSActivityMeasurementBase : NZCBaseSShapeMeasurementBase
     {
-        protected NZCBaseSActivityMeasurementBase1()
+        protected NZCBaseSActivityMeasurementBase()
         {
             ActivityValues = new List<double>();
             Bursts = new List<Tuple<long, long>>();

@@ -5,7 +5,7 @@ namespace Melbelor.ZAF.Cardiology.Service.DataClasses
     /// <summary>
     /// A video trial whose subjects have cardiology measurements (heart regions).
     /// </summary>
-    public class NZCCrdSCardiologyTrial : NZCBaseSVideoTrialBase1
+    public class NZCCrdSCardiologyTrial : NZCBaseSVideoTrialBase
     {
     }
 }

@@ -11,9 +11,9 @@ namespace Melbelor.ZAF.Cardiology.Service.DataClasses_1
     /// A cardiology measurement: the power spectrum of its activity values and the heart beats
     /// per second and per minute read from it.
     /// </summary>
-    public class NZCCrdSCardiologyMeasurement1 : NZCBaseSActivityMeasurementBase1
+    public class NZCCrdSCardiologyMeasurement : NZCBaseSActivityMeasurementBase
     {
-        public NZCCrdSCardiologyMeasurement1()
+        public NZCCrdSCardiologyMeasurement()
         {
             Frequencies = new List<double>();
             Powers = new List<double>();
@@ -21,9 +21,9 @@ namespace Melbelor.ZAF.Cardiology.Service.DataClasses_1
             BPM = double.NaN;
         }
 
-        public new NZCCrdSCardiologySubject1 Subject
+        public new NZCCrdSCardiologySubject Subject
         {
-            get { return (NZCCrdSCardiologySubject1)base.Subject; }
+            get { return (NZCCrdSCardiologySubject)base.Subject; }
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace Melbelor.ZAF.Cardiology.Service.DataClasses_1
         public override void SetActivityValues(List<double> lstValues)
         {
             base.SetActivityValues(lstValues);
-            ComputePowerSpectrum(((NZCBaseSVideoTrialBase1)base.Subject.Trial).VideoFrameRate);
+            ComputePowerSpectrum(((NZCBaseSVideoTrialBase)base.Subject.Trial).VideoFrameRate);
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace Melbelor.ZAF.Cardiology.Service.DataClasses_1
     /// A subject with cardiology measurements, and the statistics of BPS and BPM over its
     /// acquired measurements.
     /// </summary>
-    public class NZCCrdSCardiologySubject1 : NZCBaseSSubjectBase1
+    public class NZCCrdSCardiologySubject : NZCBaseSSubjectBase
     {
         public new NZCCrdSCardiologyTrial Trial
         {
@@ -108,7 +108,7 @@ namespace Melbelor.ZAF.Cardiology.Service.DataClasses_1
         /// </summary>
         public override void ComputeStatistics()
         {
-            List<NZCCrdSCardiologyMeasurement1> lstAcquired = Measurements.Cast<NZCCrdSCardiologyMeasurement1>()
+            List<NZCCrdSCardiologyMeasurement> lstAcquired = Measurements.Cast<NZCCrdSCardiologyMeasurement>()
                 .Where(m => m.AcquisitionStatus == MeasurementAcquisitionStatus.Acquired).ToList();
             BPS = new NZCBaseSSimpleStatistics(lstAcquired.Select(m => m.BPS));
             BPM = new NZCBaseSSimpleStatistics(lstAcquired.Select(m => m.BPM));

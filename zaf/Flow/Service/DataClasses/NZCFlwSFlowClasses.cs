@@ -7,23 +7,23 @@ namespace Melbelor.ZAF.Flow.Service.DataClasses
     /// <summary>
     /// A video trial whose subjects have flow measurements.
     /// </summary>
-    public class NZCFlwSFlowTrial : NZCBaseSVideoTrialBase1
+    public class NZCFlwSFlowTrial : NZCBaseSVideoTrialBase
     {
     }
 
     /// <summary>
     /// A flow measurement: the flow activity % is the burst activity % of its activity values.
     /// </summary>
-    public class NZCFlwSFlowMeasurement : NZCBaseSActivityMeasurementBase1
+    public class NZCFlwSFlowMeasurement : NZCBaseSActivityMeasurementBase
     {
         public NZCFlwSFlowMeasurement()
         {
             FlowActivityPercentage = double.NaN;
         }
 
-        public new NZCFlwSFlowSubject1 Subject
+        public new NZCFlwSFlowSubject Subject
         {
-            get { return (NZCFlwSFlowSubject1)base.Subject; }
+            get { return (NZCFlwSFlowSubject)base.Subject; }
         }
 
         public double FlowActivityPercentage { get; private set; }
@@ -31,7 +31,7 @@ namespace Melbelor.ZAF.Flow.Service.DataClasses
         public override void SetActivityValues(List<double> lstValues)
         {
             base.SetActivityValues(lstValues);
-            Activity.Service.NZCActSActivitySettings settings = ((NZCBaseSVideoTrialBase1)base.Subject.Trial).ActivitySettings;
+            Activity.Service.NZCActSActivitySettings settings = ((NZCBaseSVideoTrialBase)base.Subject.Trial).ActivitySettings;
             DetectBursts(settings.ActivityOnsetThreshold, settings.ActivityOffsetThreshold);
             FlowActivityPercentage = GetBurstActivityPercentage();
         }

@@ -8,7 +8,7 @@ namespace Melbelor.ZAF.Morphology.Service.DataClasses
     /// <summary>
     /// A trial on one image, whose subjects are measured with the morphology variables.
     /// </summary>
-    public class NZCMphSMorphologyTrial : NZCBaseSTrialBase1
+    public class NZCMphSMorphologyTrial : NZCBaseSTrialBase
     {
         public string ImageFilePath { get; set; }
 

@@ -6,9 +6,9 @@ namespace Melbelor.ZAF.VariableList.Service.DataClasses
     /// <summary>
     /// A list of variables.
     /// </summary>
-    public class NZCVlstClVariableList : List<NZCVlstSVariable1>
+    public class NZCVlstClVariableList : List<NZCVlstSVariable>
     {
-        public NZCVlstClVariableList(IEnumerable<NZCVlstSVariable1> variables) : base(variables)
+        public NZCVlstClVariableList(IEnumerable<NZCVlstSVariable> variables) : base(variables)
         {
         }
     }

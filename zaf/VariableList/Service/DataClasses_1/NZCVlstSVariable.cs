@@ -8,7 +8,7 @@ namespace Melbelor.ZAF.VariableList.Service.DataClasses_1
     /// A variable of the experiment: an independent variable that identifies subjects, or a
     /// dependent (morphology) variable measured on them.
     /// </summary>
-    public class NZCVlstSVariable1
+    public class NZCVlstSVariable
     {
         /// <summary>
         /// The ID that stands for no variable.
@@ -20,14 +20,14 @@ namespace Melbelor.ZAF.VariableList.Service.DataClasses_1
         /// </summary>
         public const long IDUndefined = -2;
 
-        public NZCVlstSVariable1(long lID, string strName, VariableType eType, VariableValueType eValueType, VariableScope eScope)
+        public NZCVlstSVariable(long lID, string strName, VariableType eType, VariableValueType eValueType, VariableScope eScope)
         {
             ID = lID;
             Name = strName;
             Type = eType;
             ValueType = eValueType;
             Scope = eScope;
-            PredefinedValues = new List<NZCVlstSPredefinedValue1>();
+            PredefinedValues = new List<NZCVlstSPredefinedValue>();
             SelectedMeasurementTypes = new List<MeasurementType>();
         }
 
@@ -46,7 +46,7 @@ namespace Melbelor.ZAF.VariableList.Service.DataClasses_1
         /// </summary>
         public object Tag { get; set; }
 
-        public List<NZCVlstSPredefinedValue1> PredefinedValues { get; private set; }
+        public List<NZCVlstSPredefinedValue> PredefinedValues { get; private set; }
 
         public List<string> PredefinedValueStrings
         {
@@ -62,9 +62,9 @@ namespace Melbelor.ZAF.VariableList.Service.DataClasses_1
     /// <summary>
     /// One of the values a variable can take.
     /// </summary>
-    public class NZCVlstSPredefinedValue1
+    public class NZCVlstSPredefinedValue
     {
-        public NZCVlstSPredefinedValue1(string strValue)
+        public NZCVlstSPredefinedValue(string strValue)
         {
             Value = strValue;
         }

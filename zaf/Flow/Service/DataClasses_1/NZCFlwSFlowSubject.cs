@@ -9,7 +9,7 @@ namespace Melbelor.ZAF.Flow.Service.DataClasses_1
     /// A subject with flow measurements, and the statistics of the flow activity % over its
     /// acquired measurements.
     /// </summary>
-    public class NZCFlwSFlowSubject1 : NZCBaseSSubjectBase1
+    public class NZCFlwSFlowSubject : NZCBaseSSubjectBase
     {
         public new NZCFlwSFlowTrial Trial
         {

@@ -6,7 +6,7 @@ namespace Melbelor.ZAF.Morphology.Service.DataClasses_1
     /// <summary>
     /// A subject of a morphology trial; its morphology values are its variable values.
     /// </summary>
-    public class NZCMrphSMorphologySubject1 : NZCBaseSSubjectBase1
+    public class NZCMrphSMorphologySubject : NZCBaseSSubjectBase
     {
         public new NZCMphSMorphologyTrial Trial
         {
