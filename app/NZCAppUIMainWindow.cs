@@ -4,7 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using Melbelor.ZAF.Analysis.UI;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.Experiment.Service;
 using Melbelor.ZAF.Text;

@@ -1,10 +1,10 @@
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using Nevron.GraphicsCore;
-using Melbelor.ZAF.Activity.Service.DataClasses_1;
+using Melbelor.ZAF.Activity.Service.DataClasses;
 using Melbelor.ZAF.Activity.UI;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.Text;
 using System;

@@ -4,7 +4,7 @@ using Nevron.GraphicsCore;
 using Melbelor.ZAF.Analysis.Service;
 using Melbelor.ZAF.Base.Service;
 using Melbelor.ZAF.Base.UI;
-using Melbelor.ZAF.Cardiology.Service.DataClasses_1;
+using Melbelor.ZAF.Cardiology.Service.DataClasses;
 using Melbelor.ZAF.Text;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.Experiment.Service;
 using Melbelor.ZAF.Text;
 using Melbelor.ZAF.VariableList.Service;
-using Melbelor.ZAF.VariableList.Service.DataClasses_1;
+using Melbelor.ZAF.VariableList.Service.DataClasses;
 
 namespace Melbelor.ZAF.Analysis.UI
 {

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Melbelor.ZAF.VariableList.Service.DataClasses_1;
+using Melbelor.ZAF.VariableList.Service.DataClasses;
 using Melbelor.ZAF.Text;
 
 namespace Melbelor.ZAF.Analysis.UI {

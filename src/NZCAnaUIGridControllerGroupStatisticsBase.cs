@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.VariableList.Service.DataClasses_1;
+using Melbelor.ZAF.VariableList.Service.DataClasses;
 using Melbelor.ZAF.Analysis.Service;
 using Melbelor.ZAF.Text;
 

@@ -122,7 +122,7 @@ namespace Melbelor.ZAF.Analysis.UI
             }
             // Morphology variables share the same show flag lookup as the fixed parameters, with
             // the variable ID taking the place of a parameter id.
-            foreach (VariableList.Service.DataClasses_1.NZCVlstSVariable variable in this.Experiment.GetVariablesSelectedForMeasurementType(VariableList.Service.VariableType.DepVariable, Base.Service.MeasurementType.Morphology))
+            foreach (VariableList.Service.DataClasses.NZCVlstSVariable variable in this.Experiment.GetVariablesSelectedForMeasurementType(VariableList.Service.VariableType.DepVariable, Base.Service.MeasurementType.Morphology))
             {
                 if (this.MainInterface.Experiment.GetShowParameterInComparison(variable.ID))
                 {
@@ -165,7 +165,7 @@ namespace Melbelor.ZAF.Analysis.UI
                         // column.
                         m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, String>(0, this.m_iColumnIndex, 1, 2 + variable.PredefinedValues.Count, variable.Name));
                         m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, String>(1, this.m_iColumnIndex++, 1, 1, NZCTxtStrings.N));
-                        foreach (VariableList.Service.DataClasses_1.NZCVlstSPredefinedValue val in variable.PredefinedValues)
+                        foreach (VariableList.Service.DataClasses.NZCVlstSPredefinedValue val in variable.PredefinedValues)
                         {
                             // This name must equal the one FillGrid builds from
                             // PredefinedValueStrings, so the string form of each value has to
@@ -259,7 +259,7 @@ namespace Melbelor.ZAF.Analysis.UI
                         this.SetCellDoubleValue(this.Grid.Rows[rowIndex].Cells[m_strFAPMeanColumnName], stats.GetStatisticsForParameter(m_lFlowActivityParameterId).Mean);
                         this.SetCellDoubleValue(this.Grid.Rows[rowIndex].Cells[m_strFAPSEMColumnName], stats.GetStatisticsForParameter(m_lFlowActivityParameterId).SEM);
                     }
-                    foreach (VariableList.Service.DataClasses_1.NZCVlstSVariable variable in this.Experiment.GetVariablesSelectedForMeasurementType(VariableList.Service.VariableType.DepVariable, Base.Service.MeasurementType.Morphology))
+                    foreach (VariableList.Service.DataClasses.NZCVlstSVariable variable in this.Experiment.GetVariablesSelectedForMeasurementType(VariableList.Service.VariableType.DepVariable, Base.Service.MeasurementType.Morphology))
                     {
                         if (this.Experiment.GetShowParameterInComparison(variable.ID))
                         {

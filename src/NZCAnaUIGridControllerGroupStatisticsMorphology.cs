@@ -21,7 +21,7 @@ namespace Melbelor.ZAF.Analysis.UI
             base.CreateColumns();
             // Numeric variables get N, mean and SEM columns; variables with predefined values get
             // an N column, one count per value and one undefined count.
-            foreach (VariableList.Service.DataClasses_1.NZCVlstSVariable variable in this.Experiment.GetVariablesSelectedForMeasurementType(VariableList.Service.VariableType.DepVariable, Base.Service.MeasurementType.Morphology))
+            foreach (VariableList.Service.DataClasses.NZCVlstSVariable variable in this.Experiment.GetVariablesSelectedForMeasurementType(VariableList.Service.VariableType.DepVariable, Base.Service.MeasurementType.Morphology))
             {
                 if (variable.ValueType == VariableList.Service.VariableValueType.Value)
                 {
@@ -53,7 +53,7 @@ namespace Melbelor.ZAF.Analysis.UI
                     // undefined column, so its width is 2 + PredefinedValues.Count.
                     m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, String>(0, this.m_iColumnIndex, 1, 2 + variable.PredefinedValues.Count, variable.Name));
                     m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, String>(1, this.m_iColumnIndex++, 1, 1, NZCTxtStrings.N));
-                    foreach (VariableList.Service.DataClasses_1.NZCVlstSPredefinedValue val in variable.PredefinedValues)
+                    foreach (VariableList.Service.DataClasses.NZCVlstSPredefinedValue val in variable.PredefinedValues)
                     {
                         String colFreqName = variable.Name + val + "FreqColumnName";
                         this.AddTextBoxColumn(String.Empty, colFreqName, true, true);
@@ -78,7 +78,7 @@ namespace Melbelor.ZAF.Analysis.UI
                     NZCAnaSGroupStatistics stats = groupStatsList[groupName];
                     // The variable list is fetched again for each group, and it must match the
                     // list used when the columns were created, or cell lookups by name will miss.
-                    foreach (VariableList.Service.DataClasses_1.NZCVlstSVariable variable in this.Experiment.GetVariablesSelectedForMeasurementType(VariableList.Service.VariableType.DepVariable, Base.Service.MeasurementType.Morphology))
+                    foreach (VariableList.Service.DataClasses.NZCVlstSVariable variable in this.Experiment.GetVariablesSelectedForMeasurementType(VariableList.Service.VariableType.DepVariable, Base.Service.MeasurementType.Morphology))
                     {
                         if (variable.ValueType == VariableList.Service.VariableValueType.Value)
                         {

@@ -1,10 +1,10 @@
-using Melbelor.ZAF.Activity.Service.DataClasses_1;
+using Melbelor.ZAF.Activity.Service.DataClasses;
 using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 using Melbelor.ZAF.Text;
 using Melbelor.ZAF.VariableList.Service;
-using Melbelor.ZAF.VariableList.Service.DataClasses_1;
+using Melbelor.ZAF.VariableList.Service.DataClasses;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

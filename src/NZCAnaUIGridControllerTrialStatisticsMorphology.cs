@@ -4,12 +4,12 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.VariableList.Service;
-using Melbelor.ZAF.VariableList.Service.DataClasses_1;
+using Melbelor.ZAF.VariableList.Service.DataClasses;
 using Melbelor.ZAF.Morphology.Service;
-using Melbelor.ZAF.Morphology.Service.DataClasses_1;
+using Melbelor.ZAF.Morphology.Service.DataClasses;
 
 namespace Melbelor.ZAF.Analysis.UI
 {

@@ -4,7 +4,7 @@ using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using Nevron.GraphicsCore;
 
-using Melbelor.ZAF.Activity.Service.DataClasses_1;
+using Melbelor.ZAF.Activity.Service.DataClasses;
 using Melbelor.ZAF.Base.Service;
 using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.Base.UI.Properties;

@@ -9,10 +9,10 @@ using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using Nevron.GraphicsCore;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.Base.UI.Properties;
-using Melbelor.ZAF.Cardiology.Service.DataClasses_1;
+using Melbelor.ZAF.Cardiology.Service.DataClasses;
 using Melbelor.ZAF.Text;
 
 namespace Melbelor.ZAF.Analysis.UI

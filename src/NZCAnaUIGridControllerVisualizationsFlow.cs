@@ -8,7 +8,6 @@ using Melbelor.ZAF.Analysis.Service;
 using Melbelor.ZAF.Base.Service;
 using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.Flow.Service.DataClasses;
-using Melbelor.ZAF.Flow.Service.DataClasses_1;
 using Melbelor.ZAF.Text;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;

@@ -14,7 +14,6 @@ using Melbelor.ZAF.Export.UI;
 using Melbelor.ZAF.Text;
 using Melbelor.ZAF.VariableList.Service;
 using Melbelor.ZAF.VariableList.Service.DataClasses;
-using Melbelor.ZAF.VariableList.Service.DataClasses_1;
 
 namespace Melbelor.ZAF.Analysis.UI
 {

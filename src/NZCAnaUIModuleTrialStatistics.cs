@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using Melbelor.ZAF.Activity.Service.DataClasses;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 using Melbelor.ZAF.Cardiology.Service.DataClasses;
 using Melbelor.ZAF.Export.Service;
 using Melbelor.ZAF.Export.UI;

@@ -8,7 +8,7 @@ using Melbelor.ZAF.Analysis.UI;
 using Melbelor.ZAF.App;
 using Melbelor.ZAF.Base.Service;
 using Melbelor.ZAF.Export.UI;
-using Melbelor.ZAF.VariableList.Service.DataClasses_1;
+using Melbelor.ZAF.VariableList.Service.DataClasses;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using Xunit;

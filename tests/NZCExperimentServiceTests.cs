@@ -1,11 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using Melbelor.ZAF.Activity.Service.DataClasses_1;
+using Melbelor.ZAF.Activity.Service.DataClasses;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Cardiology.Service.DataClasses_1;
+using Melbelor.ZAF.Cardiology.Service.DataClasses;
 using Melbelor.ZAF.Experiment.Service;
-using Melbelor.ZAF.Flow.Service.DataClasses_1;
+using Melbelor.ZAF.Flow.Service.DataClasses;
 using Melbelor.ZAF.VariableList.Service;
 using Xunit;
 

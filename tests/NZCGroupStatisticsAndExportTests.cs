@@ -5,11 +5,11 @@ using System.Linq;
 using System.Windows.Forms;
 using Melbelor.ZAF.Analysis.Service;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 using Melbelor.ZAF.Experiment.Service;
 using Melbelor.ZAF.Export.Service;
 using Melbelor.ZAF.Text;
-using Melbelor.ZAF.VariableList.Service.DataClasses_1;
+using Melbelor.ZAF.VariableList.Service.DataClasses;
 using Xunit;
 
 namespace Melbelor.ZAF.Tests

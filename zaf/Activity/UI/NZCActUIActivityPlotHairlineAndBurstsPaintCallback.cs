@@ -4,7 +4,7 @@ using Nevron.Chart;
 using Nevron.GraphicsCore;
 using Nevron.Chart.WinForm;
 
-using Melbelor.ZAF.Activity.Service.DataClasses_1;
+using Melbelor.ZAF.Activity.Service.DataClasses;
 using Melbelor.ZAF.Base.Service;
 using Melbelor.ZAF.Base.UI;
 

@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Melbelor.ZAF.Activity.Service.DataClasses_1;
+using Melbelor.ZAF.Activity.Service.DataClasses;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
-using Melbelor.ZAF.Cardiology.Service.DataClasses_1;
-using Melbelor.ZAF.Flow.Service.DataClasses_1;
-using Melbelor.ZAF.Morphology.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
+using Melbelor.ZAF.Cardiology.Service.DataClasses;
+using Melbelor.ZAF.Flow.Service.DataClasses;
+using Melbelor.ZAF.Morphology.Service.DataClasses;
 using Melbelor.ZAF.VariableList.Service;
-using Melbelor.ZAF.VariableList.Service.DataClasses_1;
+using Melbelor.ZAF.VariableList.Service.DataClasses;
 
 namespace Melbelor.ZAF.Analysis.Service
 {

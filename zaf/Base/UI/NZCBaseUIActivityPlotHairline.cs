@@ -5,7 +5,7 @@ using Nevron.Chart.WinForm;
 using Nevron.GraphicsCore;
 
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 
 using System;
 using System.Drawing;

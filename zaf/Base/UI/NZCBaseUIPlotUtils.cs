@@ -4,7 +4,7 @@ using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using Nevron.GraphicsCore;
 
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 using Melbelor.ZAF.Text;
 
 using System;

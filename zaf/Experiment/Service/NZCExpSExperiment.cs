@@ -9,21 +9,16 @@ using System.Xml;
 using System.Xml.Linq;
 using Melbelor.ZAF.Activity.Service;
 using Melbelor.ZAF.Activity.Service.DataClasses;
-using Melbelor.ZAF.Activity.Service.DataClasses_1;
 using Melbelor.ZAF.Analysis.Service;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 using Melbelor.ZAF.Cardiology.Service.DataClasses;
-using Melbelor.ZAF.Cardiology.Service.DataClasses_1;
 using Melbelor.ZAF.Flow.Service.DataClasses;
-using Melbelor.ZAF.Flow.Service.DataClasses_1;
 using Melbelor.ZAF.Morphology.Service;
 using Melbelor.ZAF.Morphology.Service.DataClasses;
-using Melbelor.ZAF.Morphology.Service.DataClasses_1;
 using Melbelor.ZAF.Text;
 using Melbelor.ZAF.VariableList.Service;
 using Melbelor.ZAF.VariableList.Service.DataClasses;
-using Melbelor.ZAF.VariableList.Service.DataClasses_1;
 
 namespace Melbelor.ZAF.Experiment.Service
 {

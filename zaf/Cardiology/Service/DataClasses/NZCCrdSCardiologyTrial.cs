@@ -1,4 +1,4 @@
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 
 namespace Melbelor.ZAF.Cardiology.Service.DataClasses
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
-using Melbelor.ZAF.Flow.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 
 namespace Melbelor.ZAF.Flow.Service.DataClasses
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 
 namespace Melbelor.ZAF.Morphology.Service.DataClasses
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Melbelor.ZAF.VariableList.Service.DataClasses_1;
 
 namespace Melbelor.ZAF.VariableList.Service.DataClasses
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Melbelor.ZAF.Base.Service;
 
-namespace Melbelor.ZAF.VariableList.Service.DataClasses_1
+namespace Melbelor.ZAF.VariableList.Service.DataClasses
 {
     /// <summary>
     /// A variable of the experiment: an independent variable that identifies subjects, or a

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace Melbelor.ZAF.Base.Service.DataClasses_1
+namespace Melbelor.ZAF.Base.Service.DataClasses
 {
     /// <summary>
     /// A trial of an experiment: the subjects recorded in one video or image.

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using Melbelor.ZAF.Activity.Service.DataClasses;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
+using Melbelor.ZAF.Base.Service.DataClasses;
 
-namespace Melbelor.ZAF.Activity.Service.DataClasses_1
+namespace Melbelor.ZAF.Activity.Service.DataClasses
 {
     /// <summary>
     /// An activity measurement and its seven activity parameters, computed from its bursts when

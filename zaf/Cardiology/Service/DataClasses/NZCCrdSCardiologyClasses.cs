@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
-using Melbelor.ZAF.Cardiology.Service.DataClasses;
+using Melbelor.ZAF.Base.Service.DataClasses;
 
-namespace Melbelor.ZAF.Cardiology.Service.DataClasses_1
+namespace Melbelor.ZAF.Cardiology.Service.DataClasses
 {
     /// <summary>
     /// A cardiology measurement: the power spectrum of its activity values and the heart beats

@@ -1,9 +1,8 @@
 using System.Linq;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses_1;
-using Melbelor.ZAF.Flow.Service.DataClasses;
+using Melbelor.ZAF.Base.Service.DataClasses;
 
-namespace Melbelor.ZAF.Flow.Service.DataClasses_1
+namespace Melbelor.ZAF.Flow.Service.DataClasses
 {
     /// <summary>
     /// A subject with flow measurements, and the statistics of the flow activity % over its

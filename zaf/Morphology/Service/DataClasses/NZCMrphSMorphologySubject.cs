@@ -1,7 +1,6 @@
-using Melbelor.ZAF.Base.Service.DataClasses_1;
-using Melbelor.ZAF.Morphology.Service.DataClasses;
+using Melbelor.ZAF.Base.Service.DataClasses;
 
-namespace Melbelor.ZAF.Morphology.Service.DataClasses_1
+namespace Melbelor.ZAF.Morphology.Service.DataClasses
 {
     /// <summary>
     /// A subject of a morphology trial; its morphology values are its variable values.
