@@ -4,7 +4,6 @@ using Nevron.GraphicsCore;
 using Melbelor.ZAF.Activity.Service.DataClasses;
 using Melbelor.ZAF.Activity.UI;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses;
 using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.Text;
 using System;
@@ -41,21 +40,21 @@ namespace Melbelor.ZAF.Analysis.UI
 		private IContainer components;
 
 		/// <summary>
-		/// The measurement must be a video measurement with a shape, because it is cast to those
-		/// base types below.
+		/// Opens on the measurement's first frame, with its trial selected as the active activity
+		/// trial.
 		/// </summary>
 		public NZCAnaUIDlgActivityMeasurementDetail(NZIBaseUIMainInterface mainInterface, NZCActSActivityMeasurement measurement)
 		{
 			this.InitializeComponent();
 			this.GenerateContextMenu();
 			this.m_measurement = measurement;
-			StringBuilder stringBuilder = new StringBuilder();
-			stringBuilder.Append(Path.GetFileName(((NZCBaseSVideoTrialBase)this.m_measurement.Subject.Trial).VideoFilePath));
-			stringBuilder.Append(NZCTxtStrings.SpacedHyphen);
-			stringBuilder.Append(((NZCBaseSSubjectBase)this.m_measurement.Subject).Name);
-			stringBuilder.Append(NZCTxtStrings.SpacedHyphen);
-			stringBuilder.Append(((NZCBaseSMeasurementBase)this.m_measurement).Name);
-			base.Text = stringBuilder.ToString();
+			StringBuilder title = new StringBuilder();
+			title.Append(Path.GetFileName(this.m_measurement.Subject.Trial.VideoFilePath));
+			title.Append(NZCTxtStrings.SpacedHyphen);
+			title.Append(this.m_measurement.Subject.Name);
+			title.Append(NZCTxtStrings.SpacedHyphen);
+			title.Append(this.m_measurement.Name);
+			base.Text = title.ToString();
 			// This runs before the video source is used below, so the dialog shows this
 			// measurement's trial.
 			mainInterface.Experiment.SelectActiveActivityTrial(this.m_measurement.Subject.Trial);
@@ -66,16 +65,16 @@ namespace Melbelor.ZAF.Analysis.UI
 			this.videoControl.SizeChanged += new EventHandler(videoControl_SizeChanged);
 			this.videoControl.ZoomFactor = 500.0 / Convert.ToDouble(mainInterface.VideoFileSource.VideoWidth);
 			this.videoControl.PictureBox.Paint += new PaintEventHandler(videoControl_PictureBoxPaint);
-			this.videoControl.SetRange(((NZCBaseSVideoMeasurementBase)this.m_measurement).StartFrame, ((NZCBaseSVideoMeasurementBase)this.m_measurement).StopFrame);
+			this.videoControl.SetRange(this.m_measurement.StartFrame, this.m_measurement.StopFrame);
 			// The video opens on the measurement's first frame, the start of the range set just
 			// above.
-			mainInterface.VideoFileSource.JumpFrame(((NZCBaseSVideoMeasurementBase)this.m_measurement).StartFrame);
+			mainInterface.VideoFileSource.JumpFrame(this.m_measurement.StartFrame);
 			NZCBaseUIPlotUtils.SetupActivityPlot(this.activityChartControl);
 			// Thresholds are set on a plot that SetupActivityPlot has already prepared, and before
 			// the values are filled in.
 			NZCBaseUIPlotUtils.SetActivityPlotThresholdValue(this.activityChartControl, ThresholdLineType.OnsetThreshold, mainInterface.Experiment.ActivitySettings.ActivityOnsetThreshold);
 			NZCBaseUIPlotUtils.SetActivityPlotThresholdValue(this.activityChartControl, ThresholdLineType.OffsetThreshold, mainInterface.Experiment.ActivitySettings.ActivityOffsetThreshold);
-			NZCBaseUIPlotUtils.FillActivityPlot(this.activityChartControl, (NZCBaseSVideoMeasurementBase)this.m_measurement, ((NZCBaseSActivityMeasurementBase)this.m_measurement).ActivityValues);
+			NZCBaseUIPlotUtils.FillActivityPlot(this.activityChartControl, this.m_measurement, this.m_measurement.ActivityValues);
 			this.m_paintCallback = new NZCActUIActivityPlotHairlineAndBurstsPaintCallback(this.activityChartControl, mainInterface.VideoFileSource);
 			this.m_paintCallback.SetMeasurement(this.m_measurement);
 			// The overlay callback draws the hairline and bursts on top of the filled plot. It
@@ -90,14 +89,14 @@ namespace Melbelor.ZAF.Analysis.UI
 		private void GenerateContextMenu()
 		{
 			this.m_contextMenu = new ContextMenuStrip();
-			ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(NZCTxtMessages.ContextMenuSaveToFile);
-			toolStripMenuItem.Image = Melbelor.ZAF.Base.UI.Properties.Resources.ContextMenuSaveToFile;
-			toolStripMenuItem.Click += new EventHandler(ContextMenu_SaveToFile);
-			this.m_contextMenu.Items.Add(toolStripMenuItem);
-			toolStripMenuItem = new ToolStripMenuItem(NZCTxtMessages.ContextMenuCopyToClipboard);
-			toolStripMenuItem.Image = Melbelor.ZAF.Base.UI.Properties.Resources.ContextMenuCopyToClipboard;
-			toolStripMenuItem.Click += new EventHandler(ContextMenu_CopyToClipboard);
-			this.m_contextMenu.Items.Add(toolStripMenuItem);
+			ToolStripMenuItem item = new ToolStripMenuItem(NZCTxtMessages.ContextMenuSaveToFile);
+			item.Image = Melbelor.ZAF.Base.UI.Properties.Resources.ContextMenuSaveToFile;
+			item.Click += new EventHandler(ContextMenu_SaveToFile);
+			this.m_contextMenu.Items.Add(item);
+			item = new ToolStripMenuItem(NZCTxtMessages.ContextMenuCopyToClipboard);
+			item.Image = Melbelor.ZAF.Base.UI.Properties.Resources.ContextMenuCopyToClipboard;
+			item.Click += new EventHandler(ContextMenu_CopyToClipboard);
+			this.m_contextMenu.Items.Add(item);
 		}
 
 		private void videoControl_SizeChanged(object sender, EventArgs e)
@@ -113,25 +112,24 @@ namespace Melbelor.ZAF.Analysis.UI
 			{
 				return;
 			}
-			ShapeType shapeType = ((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeType;
-			switch (shapeType)
+			switch (this.m_measurement.ShapeType)
 			{
 			case ShapeType.Rectangle:
 			{
 				// Both corners go through TranslatePoint, so the outline follows the current zoom.
 				// Width and height come from the translated corners, not from the raw bounds.
-				Point pt = this.videoControl.TranslatePoint(new Point(((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Left, ((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Top));
-				Point pt2 = this.videoControl.TranslatePoint(new Point(((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Right, ((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Bottom));
-				e.Graphics.DrawRectangle(Pens.Yellow, pt.X, pt.Y, pt2.X - pt.X, pt2.Y - pt.Y);
+				Point upperLeft = this.videoControl.TranslatePoint(new Point(this.m_measurement.ShapeBounds.Left, this.m_measurement.ShapeBounds.Top));
+				Point lowerRight = this.videoControl.TranslatePoint(new Point(this.m_measurement.ShapeBounds.Right, this.m_measurement.ShapeBounds.Bottom));
+				e.Graphics.DrawRectangle(Pens.Yellow, upperLeft.X, upperLeft.Y, lowerRight.X - upperLeft.X, lowerRight.Y - upperLeft.Y);
 				break;
 			}
 			// A circle is drawn like an ellipse from its bounding box.
 			case ShapeType.Circle:
 			case ShapeType.Ellipse:
 			{
-				Point pt4 = this.videoControl.TranslatePoint(new Point(((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Left, ((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Top));
-				Point pt5 = this.videoControl.TranslatePoint(new Point(((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Right, ((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapeBounds.Bottom));
-				e.Graphics.DrawEllipse(Pens.Yellow, pt4.X, pt4.Y, pt5.X - pt4.X, pt5.Y - pt4.Y);
+				Point upperLeft = this.videoControl.TranslatePoint(new Point(this.m_measurement.ShapeBounds.Left, this.m_measurement.ShapeBounds.Top));
+				Point lowerRight = this.videoControl.TranslatePoint(new Point(this.m_measurement.ShapeBounds.Right, this.m_measurement.ShapeBounds.Bottom));
+				e.Graphics.DrawEllipse(Pens.Yellow, upperLeft.X, upperLeft.Y, lowerRight.X - upperLeft.X, lowerRight.Y - upperLeft.Y);
 				break;
 			}
 			case ShapeType.Polygon:
@@ -139,12 +137,12 @@ namespace Melbelor.ZAF.Analysis.UI
 				// Each vertex is mapped into picture coordinates before the path is built. Shape
 				// types not listed fall through to default and draw nothing.
 				GraphicsPath graphicsPath = new GraphicsPath();
-				List<Point> list = new List<Point>();
-				foreach (Point shapePoint in ((NZCBaseSShapeMeasurementBase)this.m_measurement).ShapePoints)
+				List<Point> points = new List<Point>();
+				foreach (Point shapePoint in this.m_measurement.ShapePoints)
 				{
-					list.Add(this.videoControl.TranslatePoint(shapePoint));
+					points.Add(this.videoControl.TranslatePoint(shapePoint));
 				}
-				graphicsPath.AddPolygon(list.ToArray());
+				graphicsPath.AddPolygon(points.ToArray());
 				e.Graphics.DrawPath(Pens.Yellow, graphicsPath);
 				graphicsPath.Dispose();
 				break;
@@ -158,7 +156,7 @@ namespace Melbelor.ZAF.Analysis.UI
 		{
 			// SourceControl is the control the menu was opened on. Only the chart is given this
 			// menu, so the cast holds.
-			NChartControl nChartControl = (NChartControl)this.m_contextMenu.SourceControl;
+			NChartControl chart = (NChartControl)this.m_contextMenu.SourceControl;
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
 			// The default name ends in .png to match the PNG filter and the PNG format written
 			// below.
@@ -167,18 +165,16 @@ namespace Melbelor.ZAF.Analysis.UI
 			saveFileDialog.CheckPathExists = true;
 			if (saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
-				INImageFormat format = new NPngImageFormat();
-				nChartControl.ImageExporter.SaveToFile(saveFileDialog.FileName, format);
+				chart.ImageExporter.SaveToFile(saveFileDialog.FileName, new NPngImageFormat());
 			}
 			saveFileDialog.Dispose();
 		}
 
 		private void ContextMenu_CopyToClipboard(object sender, EventArgs e)
 		{
-			NChartControl nChartControl = (NChartControl)this.m_contextMenu.SourceControl;
+			NChartControl chart = (NChartControl)this.m_contextMenu.SourceControl;
 			// A bitmap format is used for the clipboard, while files are saved as PNG.
-			INImageFormat clipboardFormat = new NBitmapImageFormat();
-			nChartControl.ImageExporter.CopyToClipboard(clipboardFormat);
+			chart.ImageExporter.CopyToClipboard(new NBitmapImageFormat());
 		}
 
 		protected override void Dispose(bool disposing)
@@ -196,7 +192,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
 		private void InitializeComponent()
 		{
-			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(NZCAnaUIDlgActivityMeasurementDetail));
+			ComponentResourceManager resources = new ComponentResourceManager(typeof(NZCAnaUIDlgActivityMeasurementDetail));
 			this.tableLayoutPanel1 = new TableLayoutPanel();
 			this.videoControl = new NZCBaseUICtrlVideo();
 			this.activityChartControl = new NChartControl();
@@ -235,7 +231,7 @@ namespace Melbelor.ZAF.Analysis.UI
 			this.activityChartControl.Location = new Point(3, 309);
 			this.activityChartControl.Name = "activityChartControl";
 			this.activityChartControl.Size = new System.Drawing.Size(500, 175);
-			this.activityChartControl.State = (NState)componentResourceManager.GetObject("activityChartControl.State");
+			this.activityChartControl.State = (NState)resources.GetObject("activityChartControl.State");
 			this.activityChartControl.TabIndex = 2;
 			this.activityChartControl.Text = "nChartControl1";
 			this.closeButton.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
