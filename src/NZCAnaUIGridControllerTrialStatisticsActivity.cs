@@ -1,7 +1,6 @@
 using Melbelor.ZAF.Activity.Service.DataClasses;
 using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses;
 using Melbelor.ZAF.Text;
 using Melbelor.ZAF.VariableList.Service;
 using Melbelor.ZAF.VariableList.Service.DataClasses;
@@ -212,9 +211,8 @@ namespace Melbelor.ZAF.Analysis.UI
         {
             int lnNewRowIndex = Grid.Rows.Add();
 
-            // Assumes the subject's trial is a video trial, because the cast throws otherwise.
             // Only the file name is shown, without its folder.
-            Grid.Rows[lnNewRowIndex].Cells[m_strVideoFileColumnName].Value = Path.GetFileName(((NZCBaseSVideoTrialBase)subject.Trial).VideoFilePath);
+            Grid.Rows[lnNewRowIndex].Cells[m_strVideoFileColumnName].Value = Path.GetFileName(subject.Trial.VideoFilePath);
             Grid.Rows[lnNewRowIndex].Cells[m_strSubjectColumnName].Value = subject.Name;
 
             foreach (string lstrColumName in m_lstIVColumnNames)

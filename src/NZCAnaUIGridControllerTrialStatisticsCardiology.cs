@@ -1,5 +1,4 @@
 using Melbelor.ZAF.Base.Service;
-using Melbelor.ZAF.Base.Service.DataClasses;
 using Melbelor.ZAF.Base.UI;
 using Melbelor.ZAF.Cardiology.Service.DataClasses;
 using Melbelor.ZAF.Text;
@@ -129,9 +128,8 @@ namespace Melbelor.ZAF.Analysis.UI
       {
          int lnNewRowIndex = Grid.Rows.Add();
 
-         // The subject's trial must be a video trial for this cast. Only the file name is
-         // displayed.
-         Grid.Rows[lnNewRowIndex].Cells[m_strVideoFileColumnName].Value = Path.GetFileName(((NZCBaseSVideoTrialBase)subject.Trial).VideoFilePath);
+         // Only the file name is displayed.
+         Grid.Rows[lnNewRowIndex].Cells[m_strVideoFileColumnName].Value = Path.GetFileName(subject.Trial.VideoFilePath);
          Grid.Rows[lnNewRowIndex].Cells[m_strSubjectColumnName].Value = subject.Name;
 
 			foreach (string lstrColumName in m_lstIVColumnNames)
