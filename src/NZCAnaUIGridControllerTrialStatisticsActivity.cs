@@ -105,11 +105,11 @@ namespace Melbelor.ZAF.Analysis.UI
                 string lstrVariableColumnName = lcurVariable.Name + "Column";
                 m_lstIVColumnNames.Add(lstrVariableColumnName);
 
-                DataGridViewTextBoxColumn lcolBPSColumn = base.AddTextBoxColumn(string.Empty, lstrVariableColumnName, true, true);
+                DataGridViewTextBoxColumn lcolVariableColumn = base.AddTextBoxColumn(string.Empty, lstrVariableColumnName, true, true);
                 
                 // The column keeps its variable so each row can fetch the value by the variable's
                 // ID.
-                lcolBPSColumn.Tag = lcurVariable;
+                lcolVariableColumn.Tag = lcurVariable;
                 m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, string>(0, lnCurrentColumn++, 2, 1, lcurVariable.Name));
             }
 

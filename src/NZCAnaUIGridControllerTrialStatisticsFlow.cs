@@ -71,8 +71,8 @@ namespace Melbelor.ZAF.Analysis.UI
 				string lstrVariableColumnName = lcurVariable.Name + "Column";
 				m_lstIVColumnNames.Add(lstrVariableColumnName);
 
-				DataGridViewTextBoxColumn lcolBPSColumn = base.AddTextBoxColumn(lcurVariable.Name, lstrVariableColumnName, true, true);
-            lcolBPSColumn.Tag = lcurVariable;
+				DataGridViewTextBoxColumn lcolVariableColumn = base.AddTextBoxColumn(lcurVariable.Name, lstrVariableColumnName, true, true);
+            lcolVariableColumn.Tag = lcurVariable;
             m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, string>(0, lnCurrentColumn++, 2, 1, lcurVariable.Name));
          }
 
