@@ -61,7 +61,7 @@ namespace Melbelor.ZAF.Analysis.UI
 
 			// Bursts are drawn only while a plot bitmap is being generated, not on other repaints.
 			m_bDrawActivityBurstsForMeasurement = false;
-            ((NPanel)m_chartControl.Charts[0]).OverlayPaintCallback = this;
+            m_chartControl.Charts[0].OverlayPaintCallback = this;
 
 			Grid.SelectionChanged += new EventHandler(Grid_SelectionChanged);
 			Grid.CellMouseEnter += new DataGridViewCellEventHandler(Grid_CellMouseEnter);
@@ -446,11 +446,11 @@ namespace Melbelor.ZAF.Analysis.UI
                         long lBurstEndFrameNr = lBurstStartFrameNr + burstTuple.Item2 - 1;
 
                         t.Transform(
-                            new NVector2DD((double)lBurstStartFrameNr, 0),
+                            new NVector2DD(lBurstStartFrameNr, 0),
                             ref ptBurstStart
                         );
                         t.Transform(
-                            new NVector2DD((double)lBurstEndFrameNr, 0),
+                            new NVector2DD(lBurstEndFrameNr, 0),
                             ref ptBurstEnd
                         );
 

@@ -507,7 +507,7 @@ namespace Melbelor.ZAF.Analysis.UI
                         {
                             yAxisUnit += " (" + NZCTxtStrings.MicrometerAbbreviation + ")";
                         }
-                        CreateChartControl( (long)variable.ID,
+                        CreateChartControl( variable.ID,
                                             yAxisUnit,
                                             comparisonTableLayoutPanel );
                     }

@@ -80,8 +80,8 @@ namespace Melbelor.ZAF.Activity.UI
 				long lBurstStartIndex = burstTuple.Item1 - m_measurement.StartFrame;
 				long lBurstEndIndex = lBurstStartIndex + burstTuple.Item2 - 1;
 
-				transformation.Transform(new NVector2DD((double)lBurstStartIndex, 0), ref ptBurstStart);
-				transformation.Transform(new NVector2DD((double)lBurstEndIndex, 0), ref ptBurstEnd);
+				transformation.Transform(new NVector2DD(lBurstStartIndex, 0), ref ptBurstStart);
+				transformation.Transform(new NVector2DD(lBurstEndIndex, 0), ref ptBurstEnd);
 
 				eventArgs.Graphics.PaintRectangle(
 					new NColorFillStyle(m_burstColor),

@@ -103,7 +103,7 @@ namespace Melbelor.ZAF.Base.UI
 
 			NPointF ptHairline = new NPointF();
 			transformation.Transform(
-				new NVector2DD((double)(m_videoFileSource.CurrentFrameNumber - m_measurement.StartFrame), 0),
+				new NVector2DD(m_videoFileSource.CurrentFrameNumber - m_measurement.StartFrame, 0),
 				ref ptHairline);
 
 			NRectangleF plotArea = chart.PlotArea;
