@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Melbelor.ZAF.Base.Service;
 using Melbelor.ZAF.Base.Service.DataClasses;
+using Melbelor.ZAF.Base.UI;
 
 namespace Melbelor.ZAF.Activity.Service.DataClasses
 {
@@ -46,7 +47,7 @@ namespace Melbelor.ZAF.Activity.Service.DataClasses
             m_adParameters[3] = Bursts.Count > 0 ? m_adParameters[2] / Bursts.Count : 0.0;
             m_adParameters[4] = (dFrames - dBurstFrames) / dFrameRate;
             m_adParameters[5] = Bursts.Count;
-            m_adParameters[6] = dFrames > 0 ? Bursts.Count / (dFrames / dFrameRate / 60.0) : double.NaN;
+            m_adParameters[6] = dFrames > 0 ? Bursts.Count / (dFrames / dFrameRate / NZCBaseUISharedConstants.SecondsPerMinute) : double.NaN;
         }
     }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Melbelor.ZAF.Base.Service;
 using Melbelor.ZAF.Base.Service.DataClasses;
+using Melbelor.ZAF.Base.UI;
 
 namespace Melbelor.ZAF.Cardiology.Service.DataClasses
 {
@@ -83,7 +84,7 @@ namespace Melbelor.ZAF.Cardiology.Service.DataClasses
                     BPS = Frequencies[k];
                 }
             }
-            BPM = 60.0 * BPS;
+            BPM = NZCBaseUISharedConstants.SecondsPerMinute * BPS;
         }
     }
 
