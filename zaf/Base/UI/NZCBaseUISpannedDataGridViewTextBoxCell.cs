@@ -242,8 +242,8 @@ namespace Melbelor.ZAF.Base.UI
                 }
             }
             int iWidth = 0;
-            int iLastColumn = Math.Min(owner.ColumnIndex + owner.m_iColumnSpan, grid.Columns.Count);
-            for (int iColumn = owner.ColumnIndex; iColumn < iLastColumn; iColumn++)
+            int iEndColumn = Math.Min(owner.ColumnIndex + owner.m_iColumnSpan, grid.Columns.Count);
+            for (int iColumn = owner.ColumnIndex; iColumn < iEndColumn; iColumn++)
             {
                 if (grid.Columns[iColumn].Visible)
                 {
@@ -251,8 +251,8 @@ namespace Melbelor.ZAF.Base.UI
                 }
             }
             int iHeight = 0;
-            int iLastRow = Math.Min(owner.RowIndex + owner.m_iRowSpan, grid.Rows.Count);
-            for (int iRow = owner.RowIndex; iRow < iLastRow; iRow++)
+            int iEndRow = Math.Min(owner.RowIndex + owner.m_iRowSpan, grid.Rows.Count);
+            for (int iRow = owner.RowIndex; iRow < iEndRow; iRow++)
             {
                 if (grid.Rows[iRow].Visible)
                 {

@@ -34,16 +34,16 @@ namespace Melbelor.ZAF.Export.Service
             List<string> lstLines = new List<string>();
             lstLines.Add(string.Join(m_strFieldDelimiter, NZCTxtStrings.Trial, NZCTxtStrings.Subject, NZCTxtStrings.Measurement,
                 NZCTxtStrings.Frame, NZCTxtStrings.Activity));
-            foreach (KeyValuePair<NZCBaseSVideoTrialBase, List<NZCBaseSSubjectBase>> trial in dicTrials)
+            foreach (KeyValuePair<NZCBaseSVideoTrialBase, List<NZCBaseSSubjectBase>> trialSubjects in dicTrials)
             {
-                foreach (NZCBaseSSubjectBase subject in trial.Value)
+                foreach (NZCBaseSSubjectBase subject in trialSubjects.Value)
                 {
                     foreach (NZCBaseSActivityMeasurementBase measurement in subject.Measurements
                         .Where(m => m.AcquisitionStatus == MeasurementAcquisitionStatus.Acquired))
                     {
                         for (int i = 0; i < measurement.ActivityValues.Count; i++)
                         {
-                            lstLines.Add(string.Join(m_strFieldDelimiter, trial.Key.Name, subject.Name, measurement.Name,
+                            lstLines.Add(string.Join(m_strFieldDelimiter, trialSubjects.Key.Name, subject.Name, measurement.Name,
                                 (measurement.StartFrame + i).ToString(CultureInfo.InvariantCulture),
                                 measurement.ActivityValues[i].ToString(CultureInfo.InvariantCulture)));
                         }
