@@ -70,8 +70,8 @@ namespace Melbelor.ZAF.Tests
             {
                 Assert.Equal(adExpected[i], m1.GetParameter(i), 6);
             }
-            NZCActSActivityMeasurement m2 = (NZCActSActivityMeasurement)GetActivitySubject(NZCTestExperiment.Open(), "S2").Measurements[0];
-            Assert.Equal(0.0, m2.GetParameter(3));
+            NZCActSActivityMeasurement burstlessMeasurement = (NZCActSActivityMeasurement)GetActivitySubject(NZCTestExperiment.Open(), "S2").Measurements[0];
+            Assert.Equal(0.0, burstlessMeasurement.GetParameter(3));
         }
 
         [Fact]
