@@ -186,11 +186,11 @@ namespace Melbelor.ZAF.Analysis.UI
             // matches the two header levels used in the tuples.
             AddSpannedHeaderRows(2, m_lstSpannedHeaders);
 
-            int lnNumberOfTrials;
-            // The trial count is not used here. The cast assumes that every subject returned for
+            int lnNumberOfSubjects;
+            // The subject count is not used here. The cast assumes that every subject returned for
             // the activity measurement is an activity subject; any other type throws while the
             // loop enumerates.
-            IEnumerable<NZCActSActivitySubject> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Activity, out lnNumberOfTrials).Cast<NZCActSActivitySubject>();
+            IEnumerable<NZCActSActivitySubject> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Activity, out lnNumberOfSubjects).Cast<NZCActSActivitySubject>();
             foreach (NZCActSActivitySubject lcurSubject in lenmrSubjects)
             {
                 AddSubjectToGrid(lcurSubject);

@@ -108,10 +108,10 @@ namespace Melbelor.ZAF.Analysis.UI
 
 			AddSpannedHeaderRows(2, m_lstSpannedHeaders);
 
-         int lnNumberOfTrials;
+         int lnNumberOfSubjects;
          // Every subject returned for the cardiology measurement must be a cardiology subject, or
          // the cast throws while the loop enumerates.
-         IEnumerable<NZCCrdSCardiologySubject> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Cardiology, out lnNumberOfTrials).Cast<NZCCrdSCardiologySubject>();
+         IEnumerable<NZCCrdSCardiologySubject> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Cardiology, out lnNumberOfSubjects).Cast<NZCCrdSCardiologySubject>();
          foreach (NZCCrdSCardiologySubject lcurSubject in lenmrSubjects)
          {
             AddSubjectToGrid(lcurSubject);

@@ -94,10 +94,10 @@ namespace Melbelor.ZAF.Analysis.UI
 
 			AddSpannedHeaderRows(2, m_lstSpannedHeaders);
 
-         int lnNumberOfTrials;
+         int lnNumberOfSubjects;
          // Every subject returned for the flow measurement must be a flow subject, or the cast
          // throws while the loop enumerates.
-         IEnumerable<NZCFlwSFlowSubject> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Flow, out lnNumberOfTrials).Cast<NZCFlwSFlowSubject>();
+         IEnumerable<NZCFlwSFlowSubject> lenmrSubjects = Experiment.GetDataSelectedSubjects(MeasurementType.Flow, out lnNumberOfSubjects).Cast<NZCFlwSFlowSubject>();
          foreach (NZCFlwSFlowSubject lcurSubject in lenmrSubjects)
          {
             AddSubjectToGrid(lcurSubject);

@@ -112,10 +112,10 @@ namespace Melbelor.ZAF.Analysis.UI
             // The spanned header rows are added first, so subject rows always start below them.
             this.AddSpannedHeaderRows(1, m_lstSpannedHeaders);
 
-            Int32 iSubjectIndex = 0;
-            // iSubjectIndex is an out argument that receives the subject count; its value is not used
+            Int32 iSubjectCount = 0;
+            // iSubjectCount is an out argument that receives the subject count; its value is not used
             // afterwards here.
-            List<NZCMrphSMorphologySubject> listMorphologySubjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Morphology, out iSubjectIndex).Cast<NZCMrphSMorphologySubject>().ToList();
+            List<NZCMrphSMorphologySubject> listMorphologySubjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Morphology, out iSubjectCount).Cast<NZCMrphSMorphologySubject>().ToList();
             foreach (NZCMrphSMorphologySubject morphologySubject in listMorphologySubjects)
             {
                 this.AddSubjectToGrid(morphologySubject);

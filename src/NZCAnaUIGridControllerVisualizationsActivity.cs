@@ -148,10 +148,10 @@ namespace Melbelor.ZAF.Analysis.UI
 		{
 			// Rows are cleared first so refilling never duplicates subjects.
 			Grid.Rows.Clear();
-			int nrOfUnselectedSubjects;
+			int nrOfSubjects;
 
             List<NZCActSActivitySubject> subjectList =
-                Experiment.GetDataSelectedSubjects(MeasurementType.Activity, out nrOfUnselectedSubjects)
+                Experiment.GetDataSelectedSubjects(MeasurementType.Activity, out nrOfSubjects)
                         .Cast<NZCActSActivitySubject>()
                         .ToList<NZCActSActivitySubject>();
 

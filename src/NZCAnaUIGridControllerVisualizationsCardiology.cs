@@ -183,8 +183,8 @@ namespace Melbelor.ZAF.Analysis.UI
         {
             this.Grid.Rows.Clear();
 
-            Int32 iSubjectIndex = 0;
-            List<NZCCrdSCardiologySubject> listCardiologySubjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Cardiology, out iSubjectIndex).Cast<NZCCrdSCardiologySubject>().ToList();
+            Int32 iSubjectCount = 0;
+            List<NZCCrdSCardiologySubject> listCardiologySubjects = this.Experiment.GetDataSelectedSubjects(MeasurementType.Cardiology, out iSubjectCount).Cast<NZCCrdSCardiologySubject>().ToList();
             foreach (NZCCrdSCardiologySubject cardiologySubject in listCardiologySubjects)
             {
                 // Make sure that the trial's measurement data is loaded
