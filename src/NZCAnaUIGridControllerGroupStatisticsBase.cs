@@ -39,9 +39,9 @@ namespace Melbelor.ZAF.Analysis.UI {
                 NZCVlstSVariable varIndependent = this.Experiment.GetVariable(this.Experiment.GroupIndependentVariableID1);
                 string strIndependentVariableColumnName = varIndependent.Name + "Column";
                 m_lstIVColumnNames.Add(strIndependentVariableColumnName);
-                DataGridViewTextBoxColumn columnTestStatus = this.AddTextBoxColumn(varIndependent.Name,
+                DataGridViewTextBoxColumn columnIndependentVariable = this.AddTextBoxColumn(varIndependent.Name,
                     strIndependentVariableColumnName, true, true);
-                columnTestStatus.Tag = varIndependent;
+                columnIndependentVariable.Tag = varIndependent;
                 // Tuple fields are header row, column, row span, column span and text. An IV
                 // header spans both header rows over one column.
                 m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, string>(0, m_iColumnIndex++, 2, 1, varIndependent.Name));
@@ -51,9 +51,9 @@ namespace Melbelor.ZAF.Analysis.UI {
                 NZCVlstSVariable varIndependent = this.Experiment.GetVariable(this.Experiment.GroupIndependentVariableID2);
                 string strIndependentVariableColumnName = varIndependent.Name + "Column";
                 m_lstIVColumnNames.Add(strIndependentVariableColumnName);
-                DataGridViewTextBoxColumn columnTestStatus = this.AddTextBoxColumn(varIndependent.Name,
+                DataGridViewTextBoxColumn columnIndependentVariable = this.AddTextBoxColumn(varIndependent.Name,
                     strIndependentVariableColumnName, true, true);
-                columnTestStatus.Tag = varIndependent;
+                columnIndependentVariable.Tag = varIndependent;
                 m_lstSpannedHeaders.Add(new Tuple<int, int, int, int, string>(0, m_iColumnIndex++, 2, 1, varIndependent.Name));
             }
         }
