@@ -234,14 +234,7 @@ namespace Melbelor.ZAF.Base.UI
 		/// </summary>
 		private NLinearScaleConfigurator GetScale(StandardAxis axis)
 		{
-			NAxis chartAxis = GetCartesianChart().Axis(axis);
-			NLinearScaleConfigurator scale = chartAxis.ScaleConfigurator as NLinearScaleConfigurator;
-			if (scale == null)
-			{
-				scale = new NLinearScaleConfigurator();
-				chartAxis.ScaleConfigurator = scale;
-			}
-			return scale;
+			return NZCBaseUIPlotUtils.GetScale(GetCartesianChart(), axis);
 		}
 
 		#endregion // Methods

@@ -139,9 +139,7 @@ namespace Melbelor.ZAF.Base.UI
 		private static void SetupLinePlot(NChart chart, string strXAxisTitle, string strYAxisTitle)
 		{
 			chart.Series.Clear();
-			NLineSeries lineSeries = (NLineSeries)chart.Series.Add(SeriesType.Line);
-			lineSeries.DataLabelStyle.Visible = false;
-			lineSeries.Legend.Mode = SeriesLegendMode.None;
+			GetLineSeries(chart);
 
 			NLinearScaleConfigurator xScale = new NLinearScaleConfigurator();
 			xScale.Title.Text = strXAxisTitle;
@@ -173,7 +171,7 @@ namespace Melbelor.ZAF.Base.UI
 		/// <summary>
 		/// The linear scale of an axis, put in place when the axis has another one.
 		/// </summary>
-		private static NLinearScaleConfigurator GetScale(NChart chart, StandardAxis axis)
+		internal static NLinearScaleConfigurator GetScale(NChart chart, StandardAxis axis)
 		{
 			NAxis chartAxis = chart.Axis(axis);
 			NLinearScaleConfigurator scale = chartAxis.ScaleConfigurator as NLinearScaleConfigurator;
