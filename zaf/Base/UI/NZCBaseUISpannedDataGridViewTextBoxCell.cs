@@ -224,42 +224,45 @@ namespace Melbelor.ZAF.Base.UI
         /// </summary>
         private Rectangle GetSpanBounds(NZCBaseUISpannedDataGridViewTextBoxCell owner, Rectangle cellBounds, int iRowIndex)
         {
-            DataGridView grid = DataGridView;
-            int iLeft = cellBounds.Left;
-            for (int iColumn = owner.ColumnIndex; iColumn < ColumnIndex; iColumn++)
-            {
-                if (grid.Columns[iColumn].Visible)
-                {
-                    iLeft -= grid.Columns[iColumn].Width;
-                }
-            }
-            int iTop = cellBounds.Top;
-            for (int iRow = owner.RowIndex; iRow < iRowIndex; iRow++)
-            {
-                if (grid.Rows[iRow].Visible)
-                {
-                    iTop -= grid.Rows[iRow].Height;
-                }
-            }
+            int iEndColumn = Math.Min(owner.ColumnIndex + owner.m_iColumnSpan, DataGridView.Columns.Count);
+            int iEndRow = Math.Min(owner.RowIndex + owner.m_iRowSpan, DataGridView.Rows.Count);
+            return new Rectangle(
+                cellBounds.Left - GetVisibleColumnsWidth(owner.ColumnIndex, ColumnIndex),
+                cellBounds.Top - GetVisibleRowsHeight(owner.RowIndex, iRowIndex),
+                GetVisibleColumnsWidth(owner.ColumnIndex, iEndColumn),
+                GetVisibleRowsHeight(owner.RowIndex, iEndRow));
+        }
+
+        /// <summary>
+        /// The width of the visible columns from iStartColumn up to, not including, iEndColumn.
+        /// </summary>
+        private int GetVisibleColumnsWidth(int iStartColumn, int iEndColumn)
+        {
             int iWidth = 0;
-            int iEndColumn = Math.Min(owner.ColumnIndex + owner.m_iColumnSpan, grid.Columns.Count);
-            for (int iColumn = owner.ColumnIndex; iColumn < iEndColumn; iColumn++)
+            for (int iColumn = iStartColumn; iColumn < iEndColumn; iColumn++)
             {
-                if (grid.Columns[iColumn].Visible)
+                if (DataGridView.Columns[iColumn].Visible)
                 {
-                    iWidth += grid.Columns[iColumn].Width;
+                    iWidth += DataGridView.Columns[iColumn].Width;
                 }
             }
+            return iWidth;
+        }
+
+        /// <summary>
+        /// The height of the visible rows from iStartRow up to, not including, iEndRow.
+        /// </summary>
+        private int GetVisibleRowsHeight(int iStartRow, int iEndRow)
+        {
             int iHeight = 0;
-            int iEndRow = Math.Min(owner.RowIndex + owner.m_iRowSpan, grid.Rows.Count);
-            for (int iRow = owner.RowIndex; iRow < iEndRow; iRow++)
+            for (int iRow = iStartRow; iRow < iEndRow; iRow++)
             {
-                if (grid.Rows[iRow].Visible)
+                if (DataGridView.Rows[iRow].Visible)
                 {
-                    iHeight += grid.Rows[iRow].Height;
+                    iHeight += DataGridView.Rows[iRow].Height;
                 }
             }
-            return new Rectangle(iLeft, iTop, iWidth, iHeight);
+            return iHeight;
         }
 
         /// <summary>
