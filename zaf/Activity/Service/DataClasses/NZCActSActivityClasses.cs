@@ -36,9 +36,9 @@ namespace Melbelor.ZAF.Activity.Service.DataClasses
         public override void SetActivityValues(List<double> lstValues)
         {
             base.SetActivityValues(lstValues);
-            NZCActSActivitySettings settings = ((NZCBaseSVideoTrialBase)base.Subject.Trial).ActivitySettings;
+            NZCActSActivitySettings settings = Subject.Trial.ActivitySettings;
             DetectBursts(settings.ActivityOnsetThreshold, settings.ActivityOffsetThreshold);
-            double dFrameRate = ((NZCBaseSVideoTrialBase)base.Subject.Trial).VideoFrameRate;
+            double dFrameRate = Subject.Trial.VideoFrameRate;
             double dFrames = ActivityValues.Count;
             double dBurstFrames = GetBurstFrameCount();
             m_adParameters[0] = GetBurstActivityPercentage();

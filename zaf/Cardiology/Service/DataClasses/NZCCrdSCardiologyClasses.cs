@@ -49,7 +49,7 @@ namespace Melbelor.ZAF.Cardiology.Service.DataClasses
         public override void SetActivityValues(List<double> lstValues)
         {
             base.SetActivityValues(lstValues);
-            ComputePowerSpectrum(((NZCBaseSVideoTrialBase)base.Subject.Trial).VideoFrameRate);
+            ComputePowerSpectrum(Subject.Trial.VideoFrameRate);
         }
 
         /// <summary>

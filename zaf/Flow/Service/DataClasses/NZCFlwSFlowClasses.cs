@@ -30,7 +30,7 @@ namespace Melbelor.ZAF.Flow.Service.DataClasses
         public override void SetActivityValues(List<double> lstValues)
         {
             base.SetActivityValues(lstValues);
-            Activity.Service.NZCActSActivitySettings settings = ((NZCBaseSVideoTrialBase)base.Subject.Trial).ActivitySettings;
+            Activity.Service.NZCActSActivitySettings settings = Subject.Trial.ActivitySettings;
             DetectBursts(settings.ActivityOnsetThreshold, settings.ActivityOffsetThreshold);
             FlowActivityPercentage = GetBurstActivityPercentage();
         }
