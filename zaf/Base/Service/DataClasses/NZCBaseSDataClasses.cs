@@ -51,14 +51,12 @@ namespace Melbelor.ZAF.Base.Service.DataClasses
             Dictionary<Tuple<string, string>, List<double>> dicValues = NZCBaseSMeasurementDataFile.Read(strFolder, Name);
             foreach (NZCBaseSSubjectBase subject in Subjects)
             {
-                foreach (NZCBaseSMeasurementBase measurement in subject.Measurements)
+                foreach (NZCBaseSActivityMeasurementBase measurement in subject.Measurements)
                 {
-                    NZCBaseSActivityMeasurementBase activityMeasurement = measurement as NZCBaseSActivityMeasurementBase;
                     List<double> lstValues;
-                    if (activityMeasurement != null &&
-                        dicValues.TryGetValue(Tuple.Create(subject.Name, measurement.Name), out lstValues))
+                    if (dicValues.TryGetValue(Tuple.Create(subject.Name, measurement.Name), out lstValues))
                     {
-                        activityMeasurement.SetActivityValues(lstValues);
+                        measurement.SetActivityValues(lstValues);
                     }
                 }
             }
