@@ -106,7 +106,7 @@ namespace Melbelor.ZAF.Experiment.Service
         /// </summary>
         public List<string> GroupIndependentVariableValuesID1
         {
-            get { return GetGroupVariableValues(GroupIndependentVariableID1); }
+            get { return GetGroupVariableValues(GroupIndependentVariableID1, GetAllDataSelectedSubjects()); }
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace Melbelor.ZAF.Experiment.Service
         /// </summary>
         public List<string> GroupIndependentVariableValuesID2
         {
-            get { return GetGroupVariableValues(GroupIndependentVariableID2); }
+            get { return GetGroupVariableValues(GroupIndependentVariableID2, GetAllDataSelectedSubjects()); }
         }
 
         /// <summary>
@@ -300,14 +300,14 @@ namespace Melbelor.ZAF.Experiment.Service
             }
         }
 
-        private List<string> GetGroupVariableValues(long lVariableID)
+        private List<string> GetGroupVariableValues(long lVariableID, List<NZCBaseSSubjectBase> lstSubjects)
         {
             NZCVlstSVariable variable = GetVariable(lVariableID);
             if (lVariableID == NZCVlstSVariable.IDNone || variable == null)
             {
                 return new List<string>();
             }
-            List<string> lstFound = GetAllDataSelectedSubjects().Select(s => s.GetVariableValue(lVariableID)).Distinct().ToList();
+            List<string> lstFound = lstSubjects.Select(s => s.GetVariableValue(lVariableID)).Distinct().ToList();
             // Predefined values keep the variable's order; other values follow in the order found.
             List<string> lstValues = variable.PredefinedValueStrings.Where(lstFound.Contains).ToList();
             lstValues.AddRange(lstFound.Where(v => !lstValues.Contains(v)));
@@ -331,8 +331,9 @@ namespace Melbelor.ZAF.Experiment.Service
         /// </summary>
         private Dictionary<Tuple<string, string>, NZCAnaSGroupStatistics> ComputeGroupStatistics()
         {
-            List<string> lstValues1 = GroupIndependentVariableValuesID1;
-            List<string> lstValues2 = GroupIndependentVariableValuesID2;
+            List<NZCBaseSSubjectBase> lstSubjects = GetAllDataSelectedSubjects();
+            List<string> lstValues1 = GetGroupVariableValues(GroupIndependentVariableID1, lstSubjects);
+            List<string> lstValues2 = GetGroupVariableValues(GroupIndependentVariableID2, lstSubjects);
             bool bHasVariable1 = lstValues1.Count > 0;
             bool bHasVariable2 = lstValues2.Count > 0;
             if (!bHasVariable1)
@@ -343,7 +344,6 @@ namespace Melbelor.ZAF.Experiment.Service
             {
                 lstValues2.Add(NZCTxtStrings.ValueNone);
             }
-            List<NZCBaseSSubjectBase> lstSubjects = GetAllDataSelectedSubjects();
             List<NZCVlstSVariable> lstMorphologyVariables = GetVariablesSelectedForMeasurementType(VariableType.DepVariable, MeasurementType.Morphology);
             Dictionary<Tuple<string, string>, NZCAnaSGroupStatistics> dicGroups = new Dictionary<Tuple<string, string>, NZCAnaSGroupStatistics>();
             foreach (string strValue1 in lstValues1)
