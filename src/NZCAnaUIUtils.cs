@@ -25,7 +25,7 @@ namespace Melbelor.ZAF.Analysis.UI
             // This ratio maps shape coordinates from the original image onto the thumbnail; an 800
             // px original with a 200 px thumbnail gives 0.25. An original width of zero makes the
             // scale infinite.
-            double dScale = (double)measurement.Thumbnail.Width / (double)iOriginalImageWidth;            
+            double dScale = (double)measurement.Thumbnail.Width / iOriginalImageWidth;            
             // The left 30 px hold the measurement name, so every shape x is shifted by this
             // offset; 10 more px pad the right edge.
             int marginsOffset = 30;            
